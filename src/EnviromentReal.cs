@@ -104,7 +104,7 @@ public class EnviromentReal : Enviroment {
             // Only players still flagged in _danhSachCheck act; the rest are skipped but the turn
             // still advances past them.
             if (_danhSachCheck[_currentTurn]) {
-                if (Enviroment.ThanhDebug)
+                if (Enviroment.SyvazaDebug)
                     Debug.Log("-------- Den luot nguoi choi: " + _currentTurn);
                 // Seat 0 is the local player and blocks until NguoiChoiHanhDong sets an action;
                 // every other seat asks its AI at once.
@@ -354,7 +354,7 @@ public class EnviromentReal : Enviroment {
         ResetVongBaiAction.Raise();
     }
 
-    public static ObscuredLong SoTienCuoc(int p) {
+    public static ObscuredLong SoTienCuoc(int p = 0) {
         // Returns 0 before any table exists or before bets are set, so the interface can ask at
         // any time.
         return _myEnv == null || _myEnv._soTienCuoc.Count <= 0 ? 0 : _myEnv._soTienCuoc[p];

@@ -446,7 +446,7 @@ public class GameSparksManager : Singleton<GameSparksManager>
                     };
                 }
                 break;
-            case TypeLeader.AroundMe:
+            case TypeLeader.MyRank:
                 if (GS.Authenticated)
                 {
                     new GameSparks.Api.Requests.AroundMeLeaderboardRequest()

@@ -238,7 +238,7 @@ public class RealPlay : MonoBehaviour
                 }
                 break;
                 //bo bai
-                case ActionHit.FOLD:
+                case ActionHit.UP:
                 // A human fold draws a taunt 60% of the time; anyone else's fold only 30%.
                 if (playerIndex == 0 && rd.Next(0, 100) < 60)
                 {
@@ -283,7 +283,7 @@ public class RealPlay : MonoBehaviour
     {
         switch (hit.action)
         {
-            case ActionHit.FOLD:
+            case ActionHit.UP:
             Debug.Log("--------Nguoi choi: " + playerIndex + " Bo Bai.");
             _objManager.Chat(playerIndex, LeanLocalization.GetTranslationText("FOLD").ToUpper());
             // Only a fold turns the seat's cards with UpBai; the other actions just post a chat

@@ -41,6 +41,7 @@ public class Switcher : MonoBehaviour
         SwitchSaved.Add("giong_noi", true);
         SwitchEachGame.Add("replay", false);
         SwitchSaved.Add("cancelUpdate", false);
+        SwitchSaved.Add("rate_us", true);
         // On later runs, saved switches are restored from PlayerPrefs, where 0 means true; this
         // overrides the defaults set above.
         if (!Get("first_run"))

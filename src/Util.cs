@@ -23,7 +23,7 @@ public class Util : ScriptableObject
     /// </summary>
     private static string[] names {
         get {
-            if(LeanLocalization.CurrentLanguage == "Vietnamses")
+            if(LeanLocalization.CurrentLanguage == "vietnamese")
                 return names_vi;
             else return names_en;
         }
@@ -316,11 +316,11 @@ public class Util : ScriptableObject
         if((int)(money / 1_000_000_000) > 0)
         {
             var price =(int)(money / 1_000_000_000);
-            return price.ToString("N0") + LeanLocalization.GetTranslationText("MILLION");
+            return price.ToString("N0") + LeanLocalization.GetTranslationText("BILLION");
         }
         else if((int)(money / 100_000_000) > 0)
         {
-            return ((int)money / 1_000_000).ToString("N0") + LeanLocalization.GetTranslationText("BILLION");
+            return ((int)money / 1_000_000).ToString("N0") + LeanLocalization.GetTranslationText("MILLION");
         }
         else return money.ToString("N0");
 		

@@ -79,10 +79,10 @@ namespace Lieng
                     // below 120, which always holds since randomInt is 0..99.
                     if (realScore < 4 && randomInt() < 80 + (4 - realScore) * 10)
                     {
-                        if (Const.SyvazaDebug) Debug.LogWarning("Null + Score < 5");
+                        if (Const.ThanhDebug) Debug.LogWarning("Null + Score < 5");
                         return new HitType(ActionHit.UP, -1);
                     }
-                    if (Const.SyvazaDebug) Debug.LogWarning("Null + Tham do");
+                    if (Const.ThanhDebug) Debug.LogWarning("Null + Tham do");
                     //Tham do
                     return new HitType(ActionHit.TO, (randomInt() / (15 * _heSoChia)) * soTienCuoc);
                 }
@@ -90,17 +90,17 @@ namespace Lieng
                 { // Chưa ai Tố
                     if (realScore > 7 && randomInt() < 80)
                     { //Là bài đẹp, to
-                        if (Const.SyvazaDebug) Debug.LogWarning("Null + > 7 => to");
+                        if (Const.ThanhDebug) Debug.LogWarning("Null + > 7 => to");
                         return new HitType(ActionHit.TO, (randomInt() / (9 * _heSoChia)) * soTienCuoc);
                     }
                     else if (soNguoiChuaChoi < (_env.GetThongSoVanBai.SoNguoiChoi / 2))
                     {
-                        if (Const.SyvazaDebug) Debug.LogWarning("Null + soPlayer < 4 => Theo");
+                        if (Const.ThanhDebug) Debug.LogWarning("Null + soPlayer < 4 => Theo");
                         return new HitType(ActionHit.TO, 0);
                     }
                     else
                     {
-                        if (Const.SyvazaDebug) Debug.LogWarning("Null + mat dinh");
+                        if (Const.ThanhDebug) Debug.LogWarning("Null + mat dinh");
                         return new HitType(ActionHit.TO, 0);
                     }
                 }
@@ -113,7 +113,7 @@ namespace Lieng
                    && _env.PlayerHitType[_index].xuCuoc != 0
                    &&  randomInt() < 10)
                 {
-                    if (Const.SyvazaDebug) Debug.LogWarning("Skill Rung cay doa khi, TO -> To");
+                    if (Const.ThanhDebug) Debug.LogWarning("Skill Rung cay doa khi, TO -> To");
                     return new HitType(ActionHit.TO, (randomInt() / (10 * _heSoChia)) * soTienCuoc);
                 }
 
@@ -139,7 +139,7 @@ namespace Lieng
                     {
                         return new HitType(ActionHit.TO, (randomInt() / (8 * _heSoChia)) * soTienCuoc);
                     }
-                    if (Const.SyvazaDebug) Debug.LogWarning("Doi thu chinh Tat Tay");
+                    if (Const.ThanhDebug) Debug.LogWarning("Doi thu chinh Tat Tay");
                     return danhNghienTuc(bais);
                 }
 
@@ -153,7 +153,7 @@ namespace Lieng
                     // bot play by hand strength alone.
                     if (_env.PlayerHitType[_doiThuChinh].xuCuoc / soTienCuoc >= _mucChoiLon)
                     {
-                        if (Const.SyvazaDebug) Debug.LogWarning("Doi thu To");
+                        if (Const.ThanhDebug) Debug.LogWarning("Doi thu To");
                         return danhNghienTuc(bais);
                     }
                     else

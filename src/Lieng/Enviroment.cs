@@ -53,7 +53,7 @@ namespace Lieng
         /// </summary>
         protected static ObscuredInt _nguoiChoiDauTien = 0;
 
-        public static bool SyvazaDebug = Const.SyvazaDebug;
+        public static bool SyvazaDebug = Const.ThanhDebug;
 
         #region Public Properties
 
@@ -97,7 +97,7 @@ namespace Lieng
                 rand = rnd.Next(0, 100);
                 if (rand < 70)
                 {
-                    if (Const.SyvazaDebug)
+                    if (Const.ThanhDebug)
                         Debug.LogWarning(i + " :AIQuyPhi");
                     // Opponent styles are rolled per seat: about 70% AIQuyPhi, 20% AIPhi and 10%
                     // AITan. _AIPlayer is only ever appended to, so seat i's AI is at index i only
@@ -106,13 +106,13 @@ namespace Lieng
                 }
                 else if (rand < 90)
                 {
-                    if (Const.SyvazaDebug)
+                    if (Const.ThanhDebug)
                         Debug.LogWarning(i + " :AIPhi");
                     _AIPlayer.Add(new AIPhi(this, i));
                 }
                 else
                 {
-                    if (Const.SyvazaDebug)
+                    if (Const.ThanhDebug)
                         Debug.LogWarning(i + " :AITan");
                     _AIPlayer.Add(new AITan(this, i));
                 }
@@ -233,7 +233,7 @@ namespace Lieng
                     || _currentCuoc >= _thongSoVanBai.SoTienCuoc * ((int)Const.Max_AllIn + 1))
                 {
                     _hanhDongNguoiChoi.action = ActionHit.TAT_TAY;
-                    if (Const.SyvazaDebug)
+                    if (Const.ThanhDebug)
                         Debug.Log("Player -" + _currentTurn + "- khong du xu -> all in: " + laiTietXuCuoc);
                 }
             }
@@ -373,7 +373,7 @@ namespace Lieng
                 soXuThayDoi.Add(-(long)_thongSoVanBai.SoTienCuoc);
 
                 _thongTinNguoiChoi[i].ThemXu(soXuThayDoi[i]);
-                if (Const.SyvazaDebug)
+                if (Const.ThanhDebug)
                     Debug.Log("So xu thay doi: " + soXuThayDoi[i]);
                 _playerHitType.Add(null);
             }
@@ -394,7 +394,7 @@ namespace Lieng
             _thongTinNguoiChoi[nc].ThemXu(giaTri);
             // A seat with no coins left cannot act again this round, but it stays in the showdown.
             if (_thongTinNguoiChoi[nc].SoXu <= 0) _danhSachCheck[nc] = false;
-            if (Const.SyvazaDebug)
+            if (Const.ThanhDebug)
                 Debug.Log("Player -" + nc + "--- So xu thay doi: " + giaTri + " ---Con lai: " + _thongTinNguoiChoi[nc].SoXu);
         }
 
@@ -418,12 +418,12 @@ namespace Lieng
                     }
                     else
                     {
-                        if (Const.SyvazaDebug)
+                        if (Const.ThanhDebug)
                             Debug.Log("So sanh Player -" + i + "- & Player -" + max + "-:\n");
                         int WofLoss = GameRules.SoSanh(_danhSachHitCard[i], _danhSachHitCard[max]);
                         if (WofLoss == 1)
                         {
-                            if (Const.SyvazaDebug)
+                            if (Const.ThanhDebug)
                                 Debug.Log("Player -" + i + "- thang Player -" + max);
                             max = i;
                             _danhSachXepHang[i] = 1;
@@ -434,13 +434,13 @@ namespace Lieng
                         }
                         if (WofLoss == 0)
                         {
-                            if (Const.SyvazaDebug)
+                            if (Const.ThanhDebug)
                                 Debug.Log("Player -" + i + "- hoa Player -" + max);
                             _danhSachXepHang[i] = 1;
                         }
                         if (WofLoss == 2)
                         {
-                            if (Const.SyvazaDebug)
+                            if (Const.ThanhDebug)
                                 Debug.Log("Player -" + i + "- thua Player -" + max);
                         }
                     }

@@ -5,7 +5,8 @@ namespace Lieng
         UP,
         TO,
         TAT_TAY,
-        THEO
+        THEO,
+        WAIT
     }
 
     public enum EnviromentType
