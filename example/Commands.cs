@@ -97,13 +97,17 @@ namespace Example
                 return Usage("click NAME [N]");
             if (!TryGet(args[1], args.Count == 3 ? args[2] : null, out var go, out var error))
                 return error;
+            var which = PathOf(go);
+            var count = ActiveObjects().Count(o => Matches(o, args[1]));
+            if (count > 1)
+                which += " (" + (args.Count == 3 ? args[2] : "1") + " of " + count + ")";
             var button = go.GetComponent<Button>();
             if (button == null)
-                return PathOf(go) + " is not a button";
+                return which + " is not a button";
             if (!button.enabled)
-                return PathOf(go) + " cannot be pressed now";
+                return which + " cannot be pressed now";
             button.onClick.Invoke();
-            return "clicked " + PathOf(go);
+            return "clicked " + which;
         }
 
         private static string Toggle(List<string> args)

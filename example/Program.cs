@@ -2,7 +2,6 @@
 // and lets one simulated second pass after each.
 //   dotnet run --project example            starts in the menu (MenuStart)
 //   dotnet run --project example -- Test    the AI self-play scene
-//   dotnet run --project example -- Play    straight to a table (missing table prefs filled in)
 using System;
 using UnityEngine;
 
@@ -15,8 +14,6 @@ namespace Example
             var scene = args.Length > 0 ? args[0] : Scenes.MenuStart;
             Host.Reset();
             Scenes.RegisterAll();
-            if (scene == Scenes.Play)
-                Scenes.PrepareDirectPlay();
             Host.Start(scene);
             // One second for the scene to settle (Start, the first answers of the server
             // stand-in) before the first command.

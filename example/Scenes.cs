@@ -1,6 +1,7 @@
 // Registers the prefabs and the three scenes (build order: 0 MenuStart, 1 Play, 2 Test), and
 // builds the pieces more than one scene uses.
 using CodeStage.AntiCheat.ObscuredTypes;
+using Lean.Localization;
 using UnityEngine;
 using UnityEngine.UI;
 using static Example.Build;
@@ -20,37 +21,6 @@ namespace Example
             Host.RegisterScene(MenuStart, MenuScene.Build);
             Host.RegisterScene(Play, PlayScene.Build);
             Host.RegisterScene(Test, TestScene.Build);
-        }
-
-        /// <summary>
-        /// Starting straight into Play (instead of through the menu's create-table popup, which
-        /// writes these): derives the prefs key as the menu does (Switcher's DeviceUniqueIdentifier
-        /// and device lock, then LoadingFirst's PrefsInit), then fills in what the
-        /// table needs when it is missing: 4 players, the lowest bet of the player's level, 600
-        /// chips when the player cannot cover that bet, the name "Player"; and always
-        /// NguoiChoiDauTien = -1 (a new table, as PopupTaoBan.LoadPlayScene writes).
-        /// </summary>
-        public static void PrepareDirectPlay()
-        {
-            var id = DeviceUniqueIdentifier.Id;
-            ObscuredPrefs.ForceLockToDeviceInit();
-            DeviceUniqueIdentifier.PrefsInit();
-            var players = ObscuredPrefs.GetInt("soNguoiChoi");
-            if (players < 2 || players > 8)
-                ObscuredPrefs.SetInt("soNguoiChoi", 4);
-            var xu = ObscuredPrefs.GetLong("playerXu");
-            var bet = ObscuredPrefs.GetLong("moneyBet");
-            if (bet <= 0)
-            {
-                bet = LevelManager.GetMoneyBet(xu)[0];
-                ObscuredPrefs.SetLong("moneyBet", bet);
-            }
-            if (xu < bet)
-                ObscuredPrefs.SetLong("playerXu", 600);
-            if (string.IsNullOrEmpty(ObscuredPrefs.GetString("playerName")))
-                ObscuredPrefs.SetString("playerName", "Player");
-            ObscuredPrefs.SetInt("NguoiChoiDauTien", -1);
-            ObscuredPrefs.Save();
         }
 
         /// <summary>

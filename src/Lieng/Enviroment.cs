@@ -254,6 +254,9 @@ namespace Lieng
                         laiTietXuCuoc = ((_hanhDongNguoiChoi.xuCuoc) + (_currentCuoc - _soTienCuoc[_currentTurn]));
 
                     break;
+                case ActionHit.THEO:
+                    laiTietXuCuoc = 0;
+                    break;
                 case ActionHit.TAT_TAY:
                     // All-in tops this seat up to the cap of (Max_AllIn+1) antes. For example,
                     // with an ante of 10, Max_AllIn of 5 and 10 already staked, that is 60 - 10 =

@@ -3,6 +3,7 @@
 // value written under one CryptoKey reads back as the default under another.
 using System;
 using System.Globalization;
+using System.Security.Cryptography;
 using System.Text;
 using UnityEngine;
 
@@ -89,7 +90,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         private static void Write(string key, string type, string value)
         {
             var plain = Encoding.UTF8.GetBytes(type + ":" + key + ":" + value);
-            PlayerPrefs.SetString(PrefsKey(key), Convert.ToBase64String(Obscure(plain, CryptoKey + _deviceId)));
+            PlayerPrefs.SetString(PrefsKey(key), Convert.ToBase64String(Obscure(plain, CryptoKey + "\n" + _deviceId)));
         }
 
         /// <summary>
@@ -102,7 +103,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             string plain;
             try
             {
-                plain = Encoding.UTF8.GetString(Obscure(Convert.FromBase64String(stored), CryptoKey + _deviceId));
+                plain = Encoding.UTF8.GetString(Obscure(Convert.FromBase64String(stored), CryptoKey + "\n" + _deviceId));
             }
             catch (FormatException)
             {
@@ -114,7 +115,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         private static byte[] Obscure(byte[] data, string key)
         {
-            var keyBytes = Encoding.UTF8.GetBytes(key.Length == 0 ? " " : key);
+            // Hashing the key keeps two keys that share a start from decoding the same prefix.
+            var keyBytes = SHA256.HashData(Encoding.UTF8.GetBytes(key));
             var result = new byte[data.Length];
             for (int i = 0; i < data.Length; i++)
                 result[i] = (byte)(data[i] ^ keyBytes[i % keyBytes.Length]);

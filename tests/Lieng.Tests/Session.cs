@@ -1,0 +1,83 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Example;
+using UnityEngine;
+
+namespace Lieng.Tests
+{
+    /// <summary>
+    /// The game as a user starts it: a fresh world, the host's scenes and prefabs, one scene
+    /// loaded and settled, the console lines (sounds, links, ads) captured.
+    /// </summary>
+    public sealed class Session : IDisposable
+    {
+        public readonly TestWorld World = new TestWorld();
+        private readonly StringWriter _console = new StringWriter();
+        private readonly TextWriter _oldConsole = Console.Out;
+
+        public Session(string scene = Scenes.MenuStart)
+        {
+            Console.SetOut(_console);
+            Scenes.RegisterAll();
+            Host.Start(scene);
+            Host.Run(1f);
+        }
+
+        /// <summary>
+        /// One typed command followed by one simulated second, as the host runs it.
+        /// </summary>
+        public string Do(string line)
+        {
+            return Commands.ExecuteAndRun(line);
+        }
+
+        public string Show()
+        {
+            return Commands.Show();
+        }
+
+        /// <summary>
+        /// Everything printed to the console so far (sound:, open url:, ad: lines).
+        /// </summary>
+        public string Printed
+        {
+            get { return _console.ToString(); }
+        }
+
+        /// <summary>
+        /// Runs the host program itself, a new process on this world's data folder (a restart),
+        /// with the typed input; returns what it printed.
+        /// </summary>
+        public string RunProgram(string input, string scene = null)
+        {
+            Host.SavePrefs();
+            var start = new ProcessStartInfo("dotnet")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                UseShellExecute = false
+            };
+            start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "example.dll"));
+            if (scene != null)
+                start.ArgumentList.Add(scene);
+            using (var process = Process.Start(start))
+            {
+                process.StandardInput.Write(input);
+                process.StandardInput.Close();
+                var errors = process.StandardError.ReadToEndAsync();
+                var output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                errors.Wait();
+                return output;
+            }
+        }
+
+        public void Dispose()
+        {
+            Console.SetOut(_oldConsole);
+            World.Dispose();
+        }
+    }
+}
