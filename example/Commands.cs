@@ -146,7 +146,7 @@ namespace Example
             if (dropdown == null)
                 return PathOf(go) + " is not a dropdown";
             dropdown.value = index;
-            return PathOf(go) + " = " + dropdown.value;
+            return PathOf(go) + " = " + Option(dropdown);
         }
 
         private static string TypeText(string line, List<Word> words)
@@ -368,7 +368,7 @@ namespace Example
                 parts.Add("slider " + Num(slider.value) + " (" + Num(slider.minValue) + ".." + Num(slider.maxValue) + ")");
             var dropdown = go.GetComponent<Dropdown>();
             if (dropdown != null)
-                parts.Add("dropdown " + dropdown.value);
+                parts.Add("dropdown " + Option(dropdown));
             var button = go.GetComponent<Button>();
             if (button != null)
                 parts.Add(button.enabled ? "button" : "button (disabled)");
@@ -383,6 +383,10 @@ namespace Example
             s = Regex.Replace(s, "<[^>]*>", "");
             return s.Replace("\r", "").Replace("\n", " / ");
         }
+
+        /// <summary>The chosen index and, when there is one, its entry's text: 0 "8".</summary>
+        private static string Option(Dropdown d) =>
+            d.value + (d.value >= 0 && d.value < d.options.Count ? " \"" + d.options[d.value].text + "\"" : "");
 
         private static string Num(float f) => f.ToString("0.##", CultureInfo.InvariantCulture);
 
