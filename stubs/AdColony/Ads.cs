@@ -45,6 +45,20 @@ namespace AdColony
         public static event Action<InterstitialAd> OnExpiring;
         public static event Action<string, bool, string, int> OnRewardGranted;
 
+        /// <summary>Not an SDK member (Host.Reset): a fresh world is a new app start, whose SDK has
+        /// no subscribers yet; without this every earlier world's adapters kept answering. The
+        /// Fill test hook is left as it is.</summary>
+        internal static void ResetStandIn()
+        {
+            OnConfigurationCompleted = null;
+            OnRequestInterstitial = null;
+            OnRequestInterstitialFailedWithZone = null;
+            OnOpened = null;
+            OnClosed = null;
+            OnExpiring = null;
+            OnRewardGranted = null;
+        }
+
         public static void Configure(string appId, AppOptions appOptions, params string[] zoneIds)
         {
             var zones = new List<Zone>();

@@ -29,6 +29,13 @@ namespace UnityEngine.Advertisements
 
         private static bool _initialized;
 
+        /// <summary>Not an SDK member (Host.Reset): a fresh world is a new app start, which has to
+        /// Initialize again. The test hooks are left as they are.</summary>
+        internal static void ResetStandIn()
+        {
+            _initialized = false;
+        }
+
         public static void Initialize(string gameId, bool testMode)
         {
             _initialized = true;

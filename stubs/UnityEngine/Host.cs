@@ -18,7 +18,8 @@ namespace UnityEngine
 
         /// <summary>A fresh world: every object gone (no callbacks), no scenes, no prefabs,
         /// no pending posts, time 0, input cleared, PlayerPrefs reloaded from DataDir,
-        /// QuitRequested false. Game statics are left as they are.</summary>
+        /// QuitRequested false, the ad SDKs' events without subscribers and Unity Ads not
+        /// initialized (their test hooks are kept). Game statics are left as they are.</summary>
         public static void Reset()
         {
             StandInWorld.Reset();
@@ -26,6 +27,9 @@ namespace UnityEngine
             StandInRuntime.Reset();
             Resources.ResetPrefabs();
             WWW.ForgetPending();
+            // The ad SDK stand-ins' static state belongs to the app run, not to the game.
+            AdColony.Ads.ResetStandIn();
+            Advertisements.Advertisement.ResetStandIn();
         }
 
         /// <summary>Adds a scene in build order (first registered = build index 0). The builder
