@@ -230,15 +230,7 @@ namespace Lieng.Tests
         /// <summary>First run: policy, name, avatar, Start, FIRST_TIME ok -> 600 chips.</summary>
         private static void Profile(Session s)
         {
-            // Switcher's static table keeps an earlier test's finished first run: start afresh.
-            Switcher.Set("first_run", true);
-            Host.Start(Scenes.MenuStart);
-            Host.Run(1f);
-            s.Do("click ButtonAgree");
-            s.Do("type InputName Ann");
-            s.Do("click AvatarChoice 3");
-            s.Do("click ButtonStart");
-            s.Do("click ButtonOk");
+            s.NewPlayer();
             Assert.Equal(600, (long)ObscuredPrefs.GetLong("playerXu"));
         }
 

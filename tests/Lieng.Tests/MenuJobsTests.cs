@@ -17,38 +17,10 @@ namespace Lieng.Tests
         private static string T(string key) =>
             LeanLocalization.GetTranslationText(key).Replace("\r", "").Replace("\n", " / ");
 
-        /// <summary>
-        /// A start on a fresh data folder. Switcher's table outlives a test's folder (as it
-        /// outlives scene loads in one run) and every Save writes its first_run entry back, so
-        /// after a test that finished the profile the fresh folder would not count as a first
-        /// run: set the entry as a first start has it and load the menu again.
-        /// </summary>
-        private static Session FirstStart()
-        {
-            var s = new Session();
-            if (PlayerPrefs.GetInt("first_run") != 0)
-            {
-                Switcher.Set("first_run", true);
-                SceneManager.LoadScene(Example.Scenes.MenuStart);
-                Host.Run(1f);
-            }
-            return s;
-        }
-
-        /// <summary>The first-run profile, done right: policy, name, avatar, Start, confirm.</summary>
-        private static void NewPlayer(Session s, string name, int avatar)
-        {
-            s.Do("click ButtonAgree");
-            s.Do("type InputName " + name);
-            s.Do("click AvatarChoice " + avatar);
-            s.Do("click ButtonStart");
-            s.Do("click ButtonOk");
-        }
-
         [Fact]
         public void J1_FreshStartShowsTheMenuAndARestartPlaysTheHoursMusic()
         {
-            using var s = FirstStart();
+            using var s = new Session();
             var shown = s.Show();
             Assert.Contains("MenuStart/PlayerAvatar: image 00_nam", shown);
             Assert.Contains("MenuStart/PlayerName: \"\"", shown);
@@ -70,7 +42,7 @@ namespace Lieng.Tests
         [Fact]
         public void J2_FirstRunProfileNeedsANameAndAnAvatarThenGives600Chips()
         {
-            using var s = FirstStart();
+            using var s = new Session();
             s.Do("click ButtonAgree");
             Assert.Contains("ProfilePopup/ButtonStart/Label: \"" + T("START") + "\"", s.Show());
             Assert.DoesNotContain("PolicyBoard", s.Show());
@@ -101,7 +73,7 @@ namespace Lieng.Tests
         [Fact]
         public void J4_LanguageButtonsSwitchTheTextsAndTheChoiceIsKept()
         {
-            using var s = FirstStart();
+            using var s = new Session();
             s.Do("click ButtonAgree");
             s.Do("click ButtonStart");
             Assert.Contains("\"Tên không được để trống\"", s.Show());
@@ -125,10 +97,10 @@ namespace Lieng.Tests
         [Fact]
         public void J5_SoundAndVoiceSwitchesAreKeptAndSoundOffIsSilent()
         {
-            using var s = FirstStart();
+            using var s = new Session();
             try
             {
-                NewPlayer(s, "An", 2); // switches are restored only once the first run is over
+                s.NewPlayer("An", 2); // switches are restored only once the first run is over
                 Switcher.Set("sound", true); // the static table may hold another test's choice
                 Switcher.Set("giong_noi", true);
                 s.Do("click ButtonSettings");
@@ -166,7 +138,7 @@ namespace Lieng.Tests
         [Fact]
         public void J6_CreateTableShowsBetAndCount_PlayNeedsTheChips()
         {
-            using var s = FirstStart();
+            using var s = new Session();
             s.Do("click ButtonCreateTable");
             Assert.Contains("PopupTaoBan/BetText: \"5\"", s.Show()); // level 0 bets 2 / 5 / 10
             s.Do("click ButtonPlay");                                // 0 chips
@@ -175,7 +147,7 @@ namespace Lieng.Tests
             Assert.Contains("PopupThemXu/ButtonWatchVideo", s.Show());
             s.Do("click CloseThemXu");
 
-            NewPlayer(s, "Lan", 1);
+            s.NewPlayer("Lan", 1);
             s.Do("slide BetSlider 0");
             Assert.Contains("PopupTaoBan/BetText: \"2\"", s.Show());
             s.Do("choose PlayerCount 6");
@@ -198,7 +170,7 @@ namespace Lieng.Tests
         [Fact]
         public void J14_ExitAsksThenEndsTheProgram()
         {
-            using var s = FirstStart();
+            using var s = new Session();
             ObscuredPrefs.SetInt("SoVanDaChoi", 29); // one game short of the rate-us prompt
             Switcher.Set("rate_us", true);
             s.Do("click ButtonExit");
@@ -218,7 +190,7 @@ namespace Lieng.Tests
         [InlineData("ButtonLater")]
         public void J14_AfterThirtyGamesRateUsComesBeforeExit(string answer)
         {
-            using var s = FirstStart();
+            using var s = new Session();
             ObscuredPrefs.SetInt("SoVanDaChoi", 30);
             Switcher.Set("rate_us", true);
             s.Do("click ButtonExit");

@@ -7,7 +7,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using Example;
 using GameSparks.StandIn;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -43,28 +42,6 @@ namespace Lieng.Tests
             var server = ServerFile();
             server["settings"] = new JsonObject { ["nowVersionAndroid"] = android, ["newFeatures"] = features };
             WriteServer(server);
-        }
-
-        // A fresh data folder that counts as a first run (Switcher's table outlives tests).
-        private static Session FirstStart()
-        {
-            var s = new Session();
-            if (PlayerPrefs.GetInt("first_run") != 0)
-            {
-                Switcher.Set("first_run", true);
-                SceneManager.LoadScene(Scenes.MenuStart);
-                Host.Run(1f);
-            }
-            return s;
-        }
-
-        private static void NewPlayer(Session s, string name, int avatar)
-        {
-            s.Do("click ButtonAgree");
-            s.Do("type InputName " + name);
-            s.Do("click AvatarChoice " + avatar);
-            s.Do("click ButtonStart");
-            s.Do("click ButtonOk");
         }
 
         // The real program on this folder; then the prefs it wrote are read back in.
@@ -120,12 +97,12 @@ namespace Lieng.Tests
         [Fact]
         public void J1_NewDeviceRegisters_KnownOneSignsInWithTheSameId_SavePlayerStoresTheProfile()
         {
-            using var s = FirstStart();
+            using var s = new Session();
             var myId = PlayerPrefs.GetString("myId");
             Assert.NotEqual("", myId);
             Assert.Equal(myId, GameSparksManager.GetMySparksId());
             Assert.Equal(myId, (string)Assert.Single(Players())["userId"]);
-            NewPlayer(s, "Ann", 3);
+            s.NewPlayer("Ann", 3);
 
             var restart = Restart(s, "show MenuStart\n");
             Assert.Contains("MenuStart/PlayerName: \"Ann\"", restart);
@@ -141,8 +118,8 @@ namespace Lieng.Tests
         [Fact]
         public void J3_NewerServerVersionPromptsOnTheNextStart_NoHidesItFor30Games_OkOpensTheStore()
         {
-            using var s = FirstStart();
-            NewPlayer(s, "Ann", 1);
+            using var s = new Session();
+            s.NewPlayer("Ann", 1);
             SetVersion("9.0.0", "Faster tables");
 
             Assert.Contains("(nothing to show)", Restart(s, "show NotiBoard\n")); // this start fetches it
@@ -169,8 +146,8 @@ namespace Lieng.Tests
         [Fact]
         public void J13_LeaderboardRanksByChips_HighlightsMe_TabsScrollToMe_NameChangeRefreshes()
         {
-            using var s = FirstStart();
-            NewPlayer(s, "Ann", 3); // 600 chips
+            using var s = new Session();
+            s.NewPlayer("Ann", 3); // 600 chips
             AddPlayers(false, ("Bob", 900), ("Cy", 990), ("Dan", 700), ("Eve", 100), ("Fay", 50), ("Gus", 10), ("Hal", 5));
             Assert.StartsWith("no active object", s.Do("click TabMyRank"));
 

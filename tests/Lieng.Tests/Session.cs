@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using Example;
 using UnityEngine;
 
@@ -19,9 +21,34 @@ namespace Lieng.Tests
         public Session(string scene = Scenes.MenuStart)
         {
             Console.SetOut(_console);
+            NewProcess();
             Scenes.RegisterAll();
             Host.Start(scene);
             Host.Run(1f);
+        }
+
+        /// <summary>
+        /// Switcher's static tables live as long as the process and every Save writes them back:
+        /// a session is a new start of the program, so they begin empty as they would.
+        /// </summary>
+        private static void NewProcess()
+        {
+            var statics = BindingFlags.NonPublic | BindingFlags.Static;
+            ((Dictionary<string, bool>)typeof(Switcher).GetField("SwitchEachGame", statics).GetValue(null)).Clear();
+            ((Dictionary<string, bool>)typeof(Switcher).GetField("SwitchSaved", statics).GetValue(null)).Clear();
+            typeof(Switcher).GetField("inited", statics).SetValue(null, false);
+        }
+
+        /// <summary>
+        /// The first-run profile, done right: policy, name, avatar, Start, confirm (600 chips).
+        /// </summary>
+        public void NewPlayer(string name = "Ann", int avatar = 3)
+        {
+            Do("click ButtonAgree");
+            Do("type InputName " + name);
+            Do("click AvatarChoice " + avatar);
+            Do("click ButtonStart");
+            Do("click ButtonOk");
         }
 
         /// <summary>

@@ -20,14 +20,10 @@ namespace Lieng.Tests
         /// at bet index `bet` -> Play; returns once the table's first turn (the human's) is up.</summary>
         private static void ToTable(Session s, int playerIndex, int bet)
         {
-            // Switcher's static table keeps an earlier test's finished first run: start afresh.
-            Switcher.Set("first_run", true);
-            Host.Start(Scenes.MenuStart);
-            Host.Run(1f);
+            s.NewPlayer();
             foreach (var line in new[]
                      {
-                         "click ButtonAgree", "type InputName Ann", "click AvatarChoice 3", "click ButtonStart",
-                         "click ButtonOk", "click ButtonCreateTable", "choose PlayerCount " + playerIndex,
+                         "click ButtonCreateTable", "choose PlayerCount " + playerIndex,
                          "slide BetSlider " + bet, "click ButtonPlay"
                      })
                 Assert.DoesNotContain("no active object", s.Do(line));
