@@ -46,11 +46,7 @@ namespace UnityEngine
 
     public enum LogType
     {
-        Error = 0,
-        Assert = 1,
-        Warning = 2,
-        Log = 3,
-        Exception = 4
+        Log = 3
     }
 
     /// <summary>Each message is one line on standard error: "[log] ", "[warning] " or "[error] ".</summary>
@@ -150,11 +146,7 @@ namespace UnityEngine
 
     public enum ScreenOrientation
     {
-        Unknown = 0,
-        Portrait = 1,
-        PortraitUpsideDown = 2,
         LandscapeLeft = 3,
-        LandscapeRight = 4,
         AutoRotation = 5
     }
 
