@@ -232,16 +232,6 @@ namespace UnityEngine
                         found.Add(new KeyValuePair<string, Object>(Path.GetFileName(file), asset));
                     }
                 }
-                if (typeof(T).IsAssignableFrom(typeof(GameObject)))
-                {
-                    foreach (KeyValuePair<string, GameObject> pair in Prefabs)
-                    {
-                        if (ParentOf(pair.Key) == norm && !Object.IsDead(pair.Value))
-                        {
-                            found.Add(new KeyValuePair<string, Object>(LastPart(pair.Key), pair.Value));
-                        }
-                    }
-                }
                 found.Sort((a, b) => string.CompareOrdinal(a.Key, b.Key));
             }
             else

@@ -9,7 +9,6 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject owner;
-        internal long serial;
         internal bool awoken;
         internal bool enabledState;
         internal bool started;

@@ -43,7 +43,6 @@ namespace UnityEngine
         private static readonly Dictionary<Type, Hooks> HookCache = new Dictionary<Type, Hooks>();
 
         internal static bool Building;
-        private static long nextSerial;
         private static int pendingSceneIndex = -1;
         internal static Scene ActiveScene = new Scene("", -1);
 
@@ -83,7 +82,6 @@ namespace UnityEngine
 
         internal static void RegisterComponent(Component c)
         {
-            c.serial = ++nextSerial;
             Components.Add(c);
             Hooks hooks = GetHooks(c.GetType());
             if (hooks.Start != null || hooks.Update != null || c is Animator)
@@ -110,21 +108,14 @@ namespace UnityEngine
             }
         }
 
-        internal static void MoveRoot(GameObject go, int index)
+        /// <summary>Moves the item to that index of the list (clamped to its ends).</summary>
+        internal static void MoveRef<T>(List<T> list, T item, int index) where T : class
         {
-            if (!RemoveRef(Roots, go))
+            if (!RemoveRef(list, item))
             {
                 return;
             }
-            if (index < 0)
-            {
-                index = 0;
-            }
-            if (index > Roots.Count)
-            {
-                index = Roots.Count;
-            }
-            Roots.Insert(index, go);
+            list.Insert(Math.Max(0, Math.Min(index, list.Count)), item);
         }
 
         internal static void SetAsset(GameObject go, bool asset)
@@ -230,12 +221,12 @@ namespace UnityEngine
             if (!HookCache.TryGetValue(type, out hooks))
             {
                 hooks = new Hooks();
-                hooks.Awake = FindHook(type, "Awake");
-                hooks.OnEnable = FindHook(type, "OnEnable");
-                hooks.Start = FindHook(type, "Start");
-                hooks.Update = FindHook(type, "Update");
-                hooks.OnDisable = FindHook(type, "OnDisable");
-                hooks.OnDestroy = FindHook(type, "OnDestroy");
+                hooks.Awake = FindParameterless(type, "Awake");
+                hooks.OnEnable = FindParameterless(type, "OnEnable");
+                hooks.Start = FindParameterless(type, "Start");
+                hooks.Update = FindParameterless(type, "Update");
+                hooks.OnDisable = FindParameterless(type, "OnDisable");
+                hooks.OnDestroy = FindParameterless(type, "OnDestroy");
                 HookCache[type] = hooks;
             }
             return hooks;
@@ -254,11 +245,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        private static MethodInfo FindHook(Type type, string name)
-        {
-            return FindParameterless(type, name);
         }
 
         /// <summary>Calls a lifecycle method; an exception is logged (as Unity does) and swallowed.</summary>
@@ -349,12 +335,18 @@ namespace UnityEngine
         {
             List<GameObject> tree = new List<GameObject>();
             CollectTree(go, tree);
+            SyncAll(ComponentsOf(tree));
+        }
+
+        /// <summary>Every component of the objects, in their order.</summary>
+        private static List<Component> ComponentsOf(List<GameObject> tree)
+        {
             List<Component> comps = new List<Component>();
             foreach (GameObject node in tree)
             {
                 comps.AddRange(node.components);
             }
-            SyncAll(comps);
+            return comps;
         }
 
         /// <summary>Built-in components (not scripts) first, as Unity has them ready before any
@@ -494,11 +486,7 @@ namespace UnityEngine
         {
             List<GameObject> tree = new List<GameObject>();
             CollectTree(go, tree);
-            List<Component> comps = new List<Component>();
-            foreach (GameObject node in tree)
-            {
-                comps.AddRange(node.components);
-            }
+            List<Component> comps = ComponentsOf(tree);
             if (callbacks)
             {
                 foreach (Component c in comps)

@@ -153,22 +153,14 @@ namespace UnityEngine
 
         public void SetSiblingIndex(int index)
         {
-            List<Transform> siblings = ReferenceEquals(parentRef, null) ? null : parentRef.children;
-            if (siblings == null)
+            if (ReferenceEquals(parentRef, null))
             {
-                StandInWorld.MoveRoot(owner, index);
-                return;
+                StandInWorld.MoveRef(StandInWorld.Roots, owner, index);
             }
-            StandInWorld.RemoveRef(siblings, this);
-            if (index < 0)
+            else
             {
-                index = 0;
+                StandInWorld.MoveRef(parentRef.children, this, index);
             }
-            if (index > siblings.Count)
-            {
-                index = siblings.Count;
-            }
-            siblings.Insert(index, this);
         }
     }
 

@@ -97,10 +97,6 @@ namespace UnityEngine.UI
             get { return min; }
             set
             {
-                if (min == value)
-                {
-                    return;
-                }
                 min = value;
                 Set(current);
             }
@@ -112,10 +108,6 @@ namespace UnityEngine.UI
             get { return max; }
             set
             {
-                if (max == value)
-                {
-                    return;
-                }
                 max = value;
                 Set(current);
             }
@@ -126,10 +118,6 @@ namespace UnityEngine.UI
             get { return whole; }
             set
             {
-                if (whole == value)
-                {
-                    return;
-                }
                 whole = value;
                 Set(current);
             }
