@@ -29,7 +29,6 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
-using System.Text.Json.Serialization;
 using System.Threading;
 using GameSparks.Core;
 using UnityEngine;
@@ -71,8 +70,8 @@ namespace GameSparks.StandIn
 
         internal static string Handle(string requestJson, string sessionUserId)
         {
-            Dictionary<string, object> request = GSJson.ParseObject(requestJson);
-            string type = Text(request, "@class") ?? string.Empty;
+            GSData request = new GSData(GSJson.ParseObject(requestJson));
+            string type = request.GetString("@class") ?? string.Empty;
             Dictionary<string, object> answer = new Dictionary<string, object>();
             answer["@class"] = type.EndsWith("Request") ? type.Substring(0, type.Length - "Request".Length) + "Response" : type;
             string path = FilePath;
@@ -101,7 +100,7 @@ namespace GameSparks.StandIn
             return GSJson.Write(answer);
         }
 
-        private static bool Serve(ServerState state, string type, Dictionary<string, object> request, string sessionUserId, Dictionary<string, object> answer)
+        private static bool Serve(ServerState state, string type, GSData request, string sessionUserId, Dictionary<string, object> answer)
         {
             switch (type)
             {
@@ -129,11 +128,11 @@ namespace GameSparks.StandIn
             return Fail(answer, "@class", "UNKNOWN_REQUEST");
         }
 
-        private static bool Authenticate(ServerState state, Dictionary<string, object> request, Dictionary<string, object> answer)
+        private static bool Authenticate(ServerState state, GSData request, Dictionary<string, object> answer)
         {
-            string userName = Text(request, "userName");
+            string userName = request.GetString("userName");
             PlayerRecord player = userName == null ? null : state.Players.Find(p => p.UserName == userName);
-            if (player == null || player.PasswordHash != Hash(Text(request, "password")))
+            if (player == null || player.PasswordHash != Hash(request.GetString("password")))
             {
                 return Fail(answer, "DETAILS", "UNRECOGNISED");
             }
@@ -141,10 +140,10 @@ namespace GameSparks.StandIn
             return false;
         }
 
-        private static bool Register(ServerState state, Dictionary<string, object> request, Dictionary<string, object> answer)
+        private static bool Register(ServerState state, GSData request, Dictionary<string, object> answer)
         {
-            string userName = Text(request, "userName");
-            string password = Text(request, "password");
+            string userName = request.GetString("userName");
+            string password = request.GetString("password");
             if (string.IsNullOrEmpty(userName))
             {
                 return Fail(answer, "USERNAME", "REQUIRED");
@@ -157,16 +156,16 @@ namespace GameSparks.StandIn
             {
                 return Fail(answer, "USERNAME", "TAKEN");
             }
-            PlayerRecord player = NewPlayer(state, Text(request, "displayName"));
+            PlayerRecord player = NewPlayer(state, request.GetString("displayName"));
             player.UserName = userName;
             player.PasswordHash = Hash(password);
             SignedIn(answer, player, true);
             return true;
         }
 
-        private static bool DeviceAuthenticate(ServerState state, Dictionary<string, object> request, Dictionary<string, object> answer)
+        private static bool DeviceAuthenticate(ServerState state, GSData request, Dictionary<string, object> answer)
         {
-            string deviceId = Text(request, "deviceId");
+            string deviceId = request.GetString("deviceId");
             if (string.IsNullOrEmpty(deviceId))
             {
                 return Fail(answer, "DEVICEID", "REQUIRED");
@@ -182,16 +181,16 @@ namespace GameSparks.StandIn
             return isNew;
         }
 
-        private static bool LogEvent(ServerState state, PlayerRecord player, Dictionary<string, object> request, Dictionary<string, object> answer)
+        private static bool LogEvent(ServerState state, PlayerRecord player, GSData request, Dictionary<string, object> answer)
         {
             Dictionary<string, object> script = new Dictionary<string, object>();
             bool changed = true;
-            switch (Text(request, "eventKey"))
+            switch (request.GetString("eventKey"))
             {
                 case "SAVE_PLAYER":
                     long? xu = Number(request, "XU");
                     long? avatarId = Number(request, "AVATAR_ID");
-                    string name = Text(request, "NAME");
+                    string name = request.GetString("NAME");
                     if (xu == null)
                     {
                         return Fail(answer, "XU", "INVALID");
@@ -228,7 +227,7 @@ namespace GameSparks.StandIn
                     break;
                 case "save_match":
                     object match;
-                    request.TryGetValue("match", out match);
+                    request.BaseData.TryGetValue("match", out match);
                     if (!(match is Dictionary<string, object>))
                     {
                         return Fail(answer, "match", "REQUIRED");
@@ -254,9 +253,9 @@ namespace GameSparks.StandIn
         /// <summary>The top entryCount entries or, when around is the caller, the caller's entry
         /// with up to entryCount entries on each side (GameSparksManager.SyncLeader keeps the
         /// caller's whole page of 100 ranks from an around-me answer for 100).</summary>
-        private static bool Leaderboard(ServerState state, PlayerRecord around, Dictionary<string, object> request, Dictionary<string, object> answer)
+        private static bool Leaderboard(ServerState state, PlayerRecord around, GSData request, Dictionary<string, object> answer)
         {
-            if (Text(request, "leaderboardShortCode") != Board)
+            if (request.GetString("leaderboardShortCode") != Board)
             {
                 return Fail(answer, "leaderboardShortCode", "INVALID");
             }
@@ -318,32 +317,16 @@ namespace GameSparks.StandIn
             return false;
         }
 
-        private static string Text(Dictionary<string, object> data, string name)
-        {
-            object value;
-            data.TryGetValue(name, out value);
-            return value as string;
-        }
-
         /// <summary>A number, or text holding a whole number (events send numbers as text too).</summary>
-        private static long? Number(Dictionary<string, object> data, string name)
+        private static long? Number(GSData data, string name)
         {
-            object value;
-            data.TryGetValue(name, out value);
             long number;
-            if (value is long)
-            {
-                return (long)value;
-            }
-            if (value is double)
-            {
-                return (long)(double)value;
-            }
-            if (value is string && long.TryParse((string)value, NumberStyles.Integer, CultureInfo.InvariantCulture, out number))
+            string text = data.GetString(name);
+            if (text != null && long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out number))
             {
                 return number;
             }
-            return null;
+            return data.GetNumber(name);
         }
 
         private static string Hash(string password)
@@ -404,13 +387,10 @@ namespace GameSparks.StandIn
 
     internal class ServerSettings
     {
-        [JsonPropertyName("nowVersionAndroid")]
         public string NowVersionAndroid { get; set; } = string.Empty;
 
-        [JsonPropertyName("nowVersionIOS")]
         public string NowVersionIOS { get; set; } = string.Empty;
 
-        [JsonPropertyName("newFeatures")]
         public string NewFeatures { get; set; } = string.Empty;
     }
 
