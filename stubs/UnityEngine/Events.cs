@@ -35,10 +35,10 @@ namespace UnityEngine.Events
         {
             CheckTarget(target, methodName);
             Type[] args = ArgumentTypes;
-            MethodInfo method = FindMethod(target.GetType(), methodName, args);
+            MethodInfo method = FindMethod(target.GetType(), methodName, ps => Takes(ps, args));
             if (method == null && args.Length > 0)
             {
-                method = FindMethod(target.GetType(), methodName, Type.EmptyTypes);
+                method = FindMethod(target.GetType(), methodName, ps => ps.Length == 0);
             }
             if (method == null)
             {
@@ -56,19 +56,8 @@ namespace UnityEngine.Events
         {
             CheckTarget(target, methodName);
             object converted = null;
-            MethodInfo method = null;
-            for (Type t = target.GetType(); t != null && method == null; t = t.BaseType)
-            {
-                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    ParameterInfo[] ps = m.GetParameters();
-                    if (m.Name == methodName && ps.Length == 1 && TryConvert(argument, ps[0].ParameterType, out converted))
-                    {
-                        method = m;
-                        break;
-                    }
-                }
-            }
+            MethodInfo method = FindMethod(target.GetType(), methodName,
+                ps => ps.Length == 1 && TryConvert(argument, ps[0].ParameterType, out converted));
             if (method == null)
             {
                 throw new ArgumentException("No method " + target.GetType().Name + "." + methodName + " taking one argument like " + (argument == null ? "null" : argument.GetType().Name) + " for a persistent listener.");
@@ -142,36 +131,38 @@ namespace UnityEngine.Events
             }
         }
 
-        private static MethodInfo FindMethod(Type type, string name, Type[] args)
+        /// <summary>The first method of that name whose parameters fit, on the type or a base type
+        /// (the most derived one wins).</summary>
+        private static MethodInfo FindMethod(Type type, string name, Func<ParameterInfo[], bool> fits)
         {
             for (Type t = type; t != null; t = t.BaseType)
             {
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (m.Name != name)
-                    {
-                        continue;
-                    }
-                    ParameterInfo[] ps = m.GetParameters();
-                    if (ps.Length != args.Length)
-                    {
-                        continue;
-                    }
-                    bool fits = true;
-                    for (int i = 0; i < ps.Length; i++)
-                    {
-                        if (!ps[i].ParameterType.IsAssignableFrom(args[i]))
-                        {
-                            fits = false;
-                        }
-                    }
-                    if (fits)
+                    if (m.Name == name && fits(m.GetParameters()))
                     {
                         return m;
                     }
                 }
             }
             return null;
+        }
+
+        /// <summary>The parameters take arguments of those types, in order.</summary>
+        private static bool Takes(ParameterInfo[] ps, Type[] args)
+        {
+            if (ps.Length != args.Length)
+            {
+                return false;
+            }
+            for (int i = 0; i < ps.Length; i++)
+            {
+                if (!ps[i].ParameterType.IsAssignableFrom(args[i]))
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         private static bool TryConvert(object value, Type to, out object converted)
