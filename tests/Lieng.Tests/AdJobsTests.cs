@@ -234,13 +234,11 @@ namespace Lieng.Tests
             Assert.Equal(600, (long)ObscuredPrefs.GetLong("playerXu"));
         }
 
-        /// <summary>A two-player table.</summary>
+        /// <summary>A two-player table at the popup's first-shown bet.</summary>
         private static void ToTable(Session s)
         {
             Profile(s);
-            s.Do("click ButtonCreateTable");
-            s.Do("choose PlayerCount 6");
-            s.Do("click ButtonPlay");
+            s.ToTable(6, 1);
         }
 
         /// <summary>Calls every bet until the round ends: true when the video offer shows, false

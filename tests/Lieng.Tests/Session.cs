@@ -52,6 +52,21 @@ namespace Lieng.Tests
         }
 
         /// <summary>
+        /// From the menu to a table: create table with 8 - playerIndex players at bet index bet,
+        /// Play; returns once the table's first turn (the human's) is up.
+        /// </summary>
+        public void ToTable(int playerIndex, int bet)
+        {
+            foreach (var line in new[]
+                     {
+                         "click ButtonCreateTable", "choose PlayerCount " + playerIndex,
+                         "slide BetSlider " + bet, "click ButtonPlay"
+                     })
+                Xunit.Assert.DoesNotContain("no active object", Do(line));
+            Xunit.Assert.True(Host.RunUntil(() => Commands.Find("TurnPanel") != null, 20f));
+        }
+
+        /// <summary>
         /// One typed command followed by one simulated second, as the host runs it.
         /// </summary>
         public string Do(string line)

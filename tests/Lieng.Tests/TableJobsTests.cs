@@ -16,18 +16,11 @@ namespace Lieng.Tests
     /// </summary>
     public class TableJobsTests
     {
-        /// <summary>Menu -> profile (Ann, 600 chips) -> create table with 8 - playerIndex players
-        /// at bet index `bet` -> Play; returns once the table's first turn (the human's) is up.</summary>
+        /// <summary>Menu -> profile (Ann, 600 chips) -> the table, the user's way.</summary>
         private static void ToTable(Session s, int playerIndex, int bet)
         {
             s.NewPlayer();
-            foreach (var line in new[]
-                     {
-                         "click ButtonCreateTable", "choose PlayerCount " + playerIndex,
-                         "slide BetSlider " + bet, "click ButtonPlay"
-                     })
-                Assert.DoesNotContain("no active object", s.Do(line));
-            Assert.True(Host.RunUntil(() => Commands.Find("TurnPanel") != null, 20f));
+            s.ToTable(playerIndex, bet);
         }
 
         private static List<ThongTinNguoiChoi> Seats() => (List<ThongTinNguoiChoi>)typeof(RealPlay)
