@@ -466,7 +466,7 @@ public class GameSparksManager : Singleton<GameSparksManager>
                                     maxpos++;
                                 }
 
-                                int min = pos / 100 * 100 + 1;
+                                int min = (pos - 1) / 100 * 100 + 1;
                                 int max = min + (maxpos <= 99 ? maxpos : 99);
 
                                 SortedDictionary<int, LeaderBoard> dsRank = new SortedDictionary<int, LeaderBoard>();

@@ -78,13 +78,13 @@ namespace Lieng
                     // as the top card; otherwise z is the top card.
                     int h1Big = -1;
                     int h2Big = -1;
-                    if (h1.ListCard.x / 4 == 0)
+                    if ((int)h1.ListCard.x / 4 == 0)
                     {
                         h1Big = (int)h1.ListCard.x;
                     }
                     else
                         h1Big = (int)h1.ListCard.z;
-                    if (h2.ListCard.x / 4 == 0)
+                    if ((int)h2.ListCard.x / 4 == 0)
                     {
                         h2Big = (int)h2.ListCard.x;
                     }

@@ -65,7 +65,7 @@ namespace Lieng
                             if (_danhSachXepHang[j] != 1 && _danhSachTienCuoc[j] / soNguoiXepHangMot > _danhSachTienCuoc[i])
                             {
                                 dsXuThang[j] += _danhSachTienCuoc[j] / soNguoiXepHangMot - _danhSachTienCuoc[i];
-                                dsXuThang[i] -= dsXuThang[j];
+                                dsXuThang[i] -= _danhSachTienCuoc[j] / soNguoiXepHangMot - _danhSachTienCuoc[i];
                                 Debug.Log("Player -" + i + "- dat it phai hoan lai Player -" + j + "- Xu:" + dsXuThang[j]);
                                 //If dat ntn thi tra lại
                             }

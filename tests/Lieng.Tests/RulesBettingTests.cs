@@ -16,6 +16,7 @@ namespace Lieng.Tests
         [InlineData(new[] { 1, -1, -1 }, new long[] { 100, 100, 100 }, new long[] { 300, 0, 0 })]
         [InlineData(new[] { 1, -1, -1 }, new long[] { 100, 300, 100 }, new long[] { 300, 200, 0 })] // winner all-in short: excess refunded
         [InlineData(new[] { 1, 1, -1 }, new long[] { 100, 100, 100 }, new long[] { 150, 150, 0 })]  // equal ranks split
+        [InlineData(new[] { 1, 1, -1 }, new long[] { 50, 100, 300 }, new long[] { 125, 175, 150 })] // each winner refunds only its own excess
         [InlineData(new[] { -1, -1 }, new long[] { 100, 100 }, new long[] { 0, 0 })]                // nobody ranked
         [InlineData(new[] { 1 }, new long[] { 100 }, new long[] { 0 })]                             // under two seats
         public void TinhXuSplitsThePotWithRefunds(int[] ranks, long[] bets, long[] expected)

@@ -88,6 +88,7 @@ namespace Lieng.Tests
         [InlineData(0, 1, 2, 48, 49, 50, 1)]    // triple A beats triple K
         [InlineData(4, 5, 6, 8, 9, 10, 2)]      // triple 2 is the lowest
         [InlineData(0, 44, 48, 41, 45, 49, 1)]  // A-Q-K: the A is the top card
+        [InlineData(1, 44, 49, 40, 45, 48, 1)]  // an A of any suit is the top card
         [InlineData(0, 4, 8, 40, 44, 48, 1)]    // A-2-3 beats J-Q-K
         [InlineData(33, 37, 41, 32, 36, 40, 2)] // same top rank: the lower suit wins
         [InlineData(1, 5, 13, 4, 17, 38, 2)]    // 7 v 7: only the second holds suit 0

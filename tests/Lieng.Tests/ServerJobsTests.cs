@@ -267,6 +267,16 @@ namespace Lieng.Tests
             s.Do("click TabTop");
             Assert.Equal(100, Rows("GridTop").Count);
             Assert.DoesNotContain(Rows("GridTop"), r => r.Contains(" Ann "));
+
+            ObscuredPrefs.SetLong("playerXu", 729); // R30..R128 above, R29 (729, registered later) below: rank 100
+            StartAgainInProcess();
+            Host.Run(1f);
+            s.Do("click ButtonLeaderboard");
+            s.Do("click TabMyRank");
+            rows = Rows("GridMyRank");
+            Assert.Equal(100, rows.Count);
+            Assert.Equal("100 Ann 729", rows[99]);
+            Assert.Contains("Leaderboard/MyRankRange: \"(0-100)\"", s.Show());
         }
 
         [Fact]
