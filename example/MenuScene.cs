@@ -41,6 +41,9 @@ namespace Example
             Set(profileUi, "textLevel", Label("PlayerLevel", menu, "", -420f, 290f));
             Set(profileUi, "textChip", Label("PlayerChips", menu, "", -420f, 260f));
             Label("Version", menu, "", 550f, -340f).gameObject.AddComponent<VersionGet>();
+            // The language titles (the phrase TITLE names one per language); MenuStart shows one.
+            Picture("TitleVietnamese", menu, null, 0f, 250f).gameObject.SetActive(false);
+            Picture("TitleEnglish", menu, null, 0f, 250f).gameObject.SetActive(false);
             var buttonProfile = Btn("ButtonProfile", menu, -550f, 220f);
             var buttonCreate = Btn("ButtonCreateTable", menu, 0f, 100f);
             var buttonDealer = Btn("ButtonDealer", menu, 0f, 40f);

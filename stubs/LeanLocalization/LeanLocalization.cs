@@ -1,5 +1,6 @@
 // Stand-in for Lean Localization: the phrase table of the current language, read from
-// Resources/Localization/<language> as "KEY = text" lines ("\n" in a text is a line break).
+// Resources/Localization/<language> as "KEY = text" lines ("\n" in a text is a line break);
+// an object phrase's text is the name of its scene object.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -38,10 +39,15 @@ namespace Lean.Localization
         }
 
         /// <summary>
-        /// No object phrases are shipped, so this is always null.
+        /// The loaded scene's object (active or not) named by the current language's phrase, as the
+        /// phrase files bind a phrase to one object per language; null when there is none.
         /// </summary>
         public static UnityEngine.Object GetTranslationObject(string key)
         {
+            var name = GetTranslationText(key);
+            foreach (var go in StandInWorld.GameObjects)
+                if (name != null && !go.destroyedFlag && !go.isAsset && go.name == name)
+                    return go;
             return null;
         }
 

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Text.RegularExpressions;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Lean.Localization;
 using UnityEngine;
@@ -77,21 +79,31 @@ namespace Lieng.Tests
             s.Do("click ButtonAgree");
             s.Do("click ButtonStart");
             Assert.Contains("\"Tên không được để trống\"", s.Show());
+            OnlyTitle(s.Show(), "TitleVietnamese");
             Assert.StartsWith("no active object", s.Do("click Englsh"));
 
             s.Do("click English");
             s.Do("click ButtonStart");
             Assert.Contains("\"You must fill in nickname\"", s.Show());
+            OnlyTitle(s.Show(), "TitleEnglish");
             var restart = s.RunProgram("click ButtonAgree\nshow\n");
             Assert.Contains("MenuStart/PlayerLevel: \"Basic\"", restart);
             Assert.Contains("ProfilePopup/ButtonStart/Label: \"Start\"", restart);
+            OnlyTitle(restart, "TitleEnglish");
 
             s.Do("click VietNam");
             s.Do("click ButtonStart");
             Assert.Contains("\"Tên không được để trống\"", s.Show());
+            OnlyTitle(s.Show(), "TitleVietnamese");
             restart = s.RunProgram("click ButtonAgree\nshow\n");
             Assert.Contains("MenuStart/PlayerLevel: \"Tập Chơi\"", restart);
             Assert.Contains("ProfilePopup/ButtonStart/Label: \"Bắt đầu\"", restart);
+        }
+
+        // The menu shows exactly one title, the current language's.
+        private static void OnlyTitle(string shown, string title)
+        {
+            Assert.Equal(new[] { title }, Regex.Matches(shown, @"MenuStart/(Title\w+):").Select(m => m.Groups[1].Value));
         }
 
         [Fact]
