@@ -162,9 +162,9 @@ public class EnviromentReal : Enviroment {
         // coins. E.g. stake 100, Max_AllIn 5, bet 800, coins 300 gives -500, then -300.
         soXuThayDoi[nc] = -xuCuoc;
         //Neu nguoi choi hit tra ve max nhung khong kip thi tru toi da muc all-in
-        soXuThayDoi[nc] = (long)Mathf.Max((long)soXuThayDoi[nc], -(long)_thongSoVanBai.SoTienCuoc * (int)Const.Max_AllIn);
+        soXuThayDoi[nc] = Math.Max((long)soXuThayDoi[nc], -(long)_thongSoVanBai.SoTienCuoc * (int)Const.Max_AllIn);
         //Neu nguoi choi k k du xu theo thi tru k het
-        soXuThayDoi[nc] = (long)Mathf.Max((long)soXuThayDoi[nc], -_thongTinNguoiChoi[nc].SoXu);
+        soXuThayDoi[nc] = Math.Max((long)soXuThayDoi[nc], -_thongTinNguoiChoi[nc].SoXu);
         // The capped amount is only for display; the base class gets the uncapped xuCuoc.
         base.TruTienDatCuoc(nc, xuCuoc);
         UpdateXu();
@@ -373,7 +373,7 @@ public class EnviromentReal : Enviroment {
     /// <summary>
     ///     Bien kiem tra danh bai dau tien
     /// </summary>
-    private static ObscuredBool _luotDanhDauTien = true;
+    private ObscuredBool _luotDanhDauTien = true;
     /// <summary>
     /// Points to the newest table; the static getters read from it.
     /// </summary>

@@ -36,6 +36,7 @@ public class GameObjectManager : MonoBehaviour
 	private Text[] _xuTexts;
 	private GameObject _mainCanvas;
 	private GameObject _laBaiAn;
+	private UnityEngine.Events.UnityAction _anBai;
 	private GameObject preFlareLose;
 	private GameObject preTextDec;
 	private GameObject preFlareWin;
@@ -263,7 +264,7 @@ public class GameObjectManager : MonoBehaviour
 		var component = _xuSlider.GetComponent<Slider>();
 		var num = Mathf.Min(ObscuredPrefs.GetLong("playerXu"), _context.GetThongSoVanBai.SoTienCuoc * (int) Const.Max_AllIn);
 		component.maxValue = (int) ((num - (float) EnviromentReal.CurrentCuoc) / _context.GetThongSoVanBai.SoTienCuoc);
-		if (component.maxValue != 0f && component.maxValue * _context.GetThongSoVanBai.SoTienCuoc < num)
+		if (component.maxValue != 0f && component.maxValue * _context.GetThongSoVanBai.SoTienCuoc < num - (float) EnviromentReal.CurrentCuoc)
 			component.maxValue += 1f;
 		component.maxValue = System.Math.Max(component.maxValue, 0f);
 		component.maxValue = System.Math.Min(component.maxValue, (int) Const.Max_AllIn);
@@ -416,10 +417,12 @@ public class GameObjectManager : MonoBehaviour
 			}
 		}
 
-		iTween.MoveTo(_backCards[indexP], _boBaiMiddle.transform.position, Const.ThoiGianPhatBai);
-		// Destroyed just after its move tween, so later uses of _backCards[indexP] for this seat
-		// find a destroyed object.
-		Destroy(_backCards[indexP], Const.ThoiGianPhatBai + 0.1f);
+		// A copy flies to the deck and is destroyed after its move tween; the seat's own back card
+		// is only hidden, as the end-of-round display still places texts by it.
+		var backCard = Instantiate(_backCards[indexP], _backCards[indexP].transform.parent);
+		_backCards[indexP].SetActive(false);
+		iTween.MoveTo(backCard, _boBaiMiddle.transform.position, Const.ThoiGianPhatBai);
+		Destroy(backCard, Const.ThoiGianPhatBai + 0.1f);
 	}
 
 	public void SetBorderDenLuot(int indexP)
@@ -448,8 +451,8 @@ public class GameObjectManager : MonoBehaviour
 
 	/// <summary>
 	/// With laBai -1 the hand hint sits on the deck at full size. Otherwise it sits at half size on
-	/// that card and adds an anBai click listener. The listener is never removed here, so repeated
-	/// calls stack handlers, and a null anBai throws on click.
+	/// that card and adds an anBai click listener in place of the last hint's one, which
+	/// XoaHetBanTay also removes; a null anBai throws on click.
 	/// </summary>
 	public void HienBanTay(int indexPlayer, int laBai, System.Action anBai = null)
 	{
@@ -467,8 +470,10 @@ public class GameObjectManager : MonoBehaviour
 			laBai2 = _boBaiObj[laBai];
 			one = Vector3.one / 2f;
 			y = -size.y / 4f;
+			if (_laBaiAn != null) _laBaiAn.GetComponent<Button>().onClick.RemoveListener(_anBai);
 			_laBaiAn = laBai2;
-			_laBaiAn.GetComponent<Button>().onClick.AddListener(delegate { anBai(); });
+			_anBai = delegate { anBai(); };
+			_laBaiAn.GetComponent<Button>().onClick.AddListener(_anBai);
 		}
 
 		var original = Resources.Load<GameObject>("Prefab/HandAnimate");
@@ -480,6 +485,7 @@ public class GameObjectManager : MonoBehaviour
 
 	public void XoaHetBanTay()
 	{
+		if (_laBaiAn != null) _laBaiAn.GetComponent<Button>().onClick.RemoveListener(_anBai);
 		for (var i = 0; i < _danhSachBanTay.Count; i++)
 		{
 			Destroy(_danhSachBanTay[i]);
@@ -499,6 +505,7 @@ public class GameObjectManager : MonoBehaviour
 		if (indexP != 0)
 		{
 			_tempMatBai.transform.localPosition = Vector3.zero;
+			_tempMatBai.SetActive(true);
 			_tempMatBai.GetComponent<Image>().enabled = true;
 			_boBaiObj[laBai].transform.localPosition = _backCards[indexP].transform.localPosition;
 			_boBaiObj[laBai].transform.localScale = Vector2.one * 2f;
@@ -937,8 +944,8 @@ public class GameObjectManager : MonoBehaviour
 	private IEnumerator PlayVoiceCoroutine(int index, AudioClip[] audio)
 	{
 		if (!Switcher.Get("giong_noi")) yield break;
-		// Yielding a bool waits only one frame; it does not wait for the current clip to end.
-		yield return !_voiceSources.isPlaying;
+		// Waits for the current clip to end.
+		yield return new WaitUntil(() => !_voiceSources.isPlaying);
 		if (audio == null)
 		{
 			yield break;

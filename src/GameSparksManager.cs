@@ -34,10 +34,14 @@ public class GameSparksManager : Singleton<GameSparksManager>
         }
         else
         {
-            GS.GameSparksAvailable = (available) =>
+            // Each waiting action adds its own handler, which removes itself once it runs.
+            Action<bool> handler = null;
+            handler = (available) =>
             {
+                GS.GameSparksAvailable -= handler;
                 WaitAvailableAction(action);
             };
+            GS.GameSparksAvailable += handler;
         }
     }
     public void WaitAuthenticationAction(Action action)
@@ -48,13 +52,17 @@ public class GameSparksManager : Singleton<GameSparksManager>
         }
         else
         {
-            GS.GameSparksAuthenticated = (authentication) =>
+            // Each waiting action adds its own handler, which removes itself once it runs.
+            Action<string> handler = null;
+            handler = (authentication) =>
             {
                 if (GS.Authenticated)
                 {
+                    GS.GameSparksAuthenticated -= handler;
                     WaitAuthenticationAction(action);
                 }
             };
+            GS.GameSparksAuthenticated += handler;
         }
     }
     public void PlayerAuthentication(System.Action success = null, bool ReAuthentication = false)
@@ -79,7 +87,7 @@ public class GameSparksManager : Singleton<GameSparksManager>
                     switch (response.Errors.GetString("DETAILS"))
                     {
                         case "UNRECOGNISED":
-                            RegisterPlayer();
+                            RegisterPlayer(success);
                             break;
                         case "LOCKED":
                             NotiBoard.Instance.OpenNoti("Cảnh báo", "Đăng nhập sai liên tục!");
@@ -97,7 +105,7 @@ public class GameSparksManager : Singleton<GameSparksManager>
                 }
             });
     }
-    private void RegisterPlayer()
+    private void RegisterPlayer(System.Action success)
     {
         new GameSparks.Api.Requests.RegistrationRequest()
             .SetDisplayName("-")
@@ -117,6 +125,8 @@ public class GameSparksManager : Singleton<GameSparksManager>
                 HandleLog("RegisterPlayer.UserId:" + response.UserId);
                 if (!response.HasErrors)
                 {
+                    if (success != null)
+                        success();
                     myId = response.UserId;
                     Debug.Log("Change my id: " + myId);
                     PlayerPrefs.SetString("myId", myId);

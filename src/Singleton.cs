@@ -8,7 +8,7 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     public static T Instance {
         get
         {
-            // After any instance is destroyed, returns null so no new object is created during
+            // Once the application is quitting, returns null so no new object is created during
             // shutdown.
             if (applicationIsQuitting)
             {
@@ -37,7 +37,7 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
             }
         }
     }
-    public void OnDestroy()
+    public void OnApplicationQuit()
     {
         applicationIsQuitting = true;
     }

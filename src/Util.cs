@@ -93,10 +93,10 @@ public class Util : ScriptableObject
 
         for (var i = 0; i < _thongSoVanBai.SoNguoiChoi; i++)
         {
-            // Ids past the name list are redrawn from the last 9 names. That redraw skips the
-            // distinctness check, so duplicates can occur.
+            // Ids past the name list are redrawn from the last 9 names, avoiding the ids already
+            // drawn.
             if(rnd[i] >= names.Length){
-                    rnd[i] = UnityEngine.Random.Range(names.Length - 9, names.Length);
+                    rnd[i] = RandomKhac(names.Length - 9, names.Length, new List<int>(rnd));
                 }
              
             // kieuChoi 0 gives each opponent a random stake for the level; any other mode starts
@@ -230,9 +230,7 @@ public class Util : ScriptableObject
         }
 
         var encodedPngData = ImageConversion.EncodeToPNG(texture);
-        // OpenOrCreate does not truncate, so a shorter PNG written over a longer file leaves
-        // trailing bytes.
-        var stream = File.Open(Path.Combine(path, fileName), FileMode.OpenOrCreate);
+        var stream = File.Open(Path.Combine(path, fileName), FileMode.Create);
         var saveTextureToFile = new BinaryWriter(stream);
         saveTextureToFile.Write(encodedPngData);
         stream.Close();

@@ -48,13 +48,14 @@ public class WaiterDiv : MonoBehaviour
         vectorP[2] = new Vector2(0, 1);
         vectorP[3] = new Vector2(-1, 0);
         flag = false;
+        destroyCard();
         count = 0;
         turn = 0;
         numTurn = 0;
+        angle = 180;
         pos1 = Vector2.zero;
         pos2 = Vector2.zero;
         deltaPos = Vector2.zero;
-        destroyCard();
         backMiddle.SetActive(true);
         numberCardLeft.text = "12";
         InitPlayers();
@@ -86,6 +87,8 @@ public class WaiterDiv : MonoBehaviour
             numTurn = 13;
             return;
         }
+        // Once all twelve are dealt, swipes wait for the prompt's answer.
+        if (numTurn > 12) return;
 
         if (Input.GetMouseButtonDown(0)) {
             pos1 = new Vector2(Input.mousePosition.x, Input.mousePosition.y);

@@ -453,14 +453,14 @@ namespace Lieng
             }
             Vector3 temVec = new Vector3(0, 4, 8);
             Debug.LogError("Test has: " + doliengs.Contains(temVec));
-            // Adds the rank 11-12-0 combinations, stored in that order.
+            // Adds the rank 11-12-0 combinations, stored lowest card first.
             for (int i = 44; i < 48; ++i)
             {
                 for (int j = 48; j < 52; ++j)
                 {
                     for (int k = 0; k < 4; ++k)
                     {
-                        doliengs.Add(new Vector3(i, j, k));
+                        doliengs.Add(new Vector3(k, i, j));
                     }
                 }
             }

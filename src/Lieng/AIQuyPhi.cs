@@ -201,9 +201,9 @@ namespace Lieng
                 }
             }
 
-            // Reached only when the rival's action matches none of the cases above; the bot then
-            // folds.
-            return new HitType(ActionHit.UP, -1);
+            // Reached only when the rival's action matches none of the cases above (it folded);
+            // the bot then plays by hand strength.
+            return danhNghienTuc(bais);
         }
 
         /// <summary>
@@ -600,12 +600,12 @@ namespace Lieng
             Vector3 testHas = new Vector3(0, 4, 8);
             Debug.LogError("Test has: " + _sauA.Contains(testHas));
 
-            // Adds the wrap-around straights made of ranks 11, 12 and 0.
+            // Adds the wrap-around straights made of ranks 11, 12 and 0, lowest card first.
             for (int i = 44; i < 48; i++)
                 for (int j = 48; j < 52; j++)
                     for (int k = 0; k < 4; k++)
                     {
-                        _sauA.Add(new Vector3(i, j, k));
+                        _sauA.Add(new Vector3(k, i, j));
                     }
 
             Debug.LogError("Lieng Count = " + _sauA.Count + " Time Tính = " + tempTimeMark);

@@ -123,8 +123,8 @@ namespace Lieng
             _soNguoiTheo = _thongSoVanBai.SoNguoiChoi;
             _currentCuoc = _thongSoVanBai.SoTienCuoc;
             _currentTurn = _nguoiChoiDauTien;
-            // The round ends when the turn comes back to _lastPlayerBet. Starting both at the same
-            // seat would end DanhBai before anyone acts, unless a subclass changes them first.
+            // The round ends when the turn comes back to _lastPlayerBet, so every seat gets a turn
+            // first.
             _lastPlayerBet = _nguoiChoiDauTien;
 
             // TinhXu gets the live dictionaries, not copies. So the rankings and stakes written
@@ -167,11 +167,11 @@ namespace Lieng
                 arrResult.Add(i);
             }
 
-            // Each position swaps with a random position anywhere in the deck, not just a later
-            // one. This shuffles the deck but does not give every order the same chance.
+            // Each position swaps with a random position at or after it, so every order has the
+            // same chance.
             for (int i = 0; i < soLa; i++)
             {
-                int rand = UnityEngine.Random.Range(0, soLa);
+                int rand = UnityEngine.Random.Range(i, soLa);
                 int tempGiaTri = arrResult[i];
                 arrResult[i] = arrResult[rand];
                 arrResult[rand] = tempGiaTri;
@@ -189,18 +189,6 @@ namespace Lieng
 
             while (true)
             {
-                if (_lastPlayerBet == _currentTurn)
-                {
-                    if (_soNguoiTheo > 1)
-                    {
-                        ShowBai();
-                    }
-                    TinhXepHang();
-                    KetThucVanBai();
-
-                    break;
-                }
-
                 // Seats that folded, went all-in, or ran out of coins are skipped but still
                 // advance the turn.
                 if (_danhSachCheck[_currentTurn])
@@ -213,6 +201,18 @@ namespace Lieng
 
                 // Wraps the turn back to seat 0 after the last seat.
                 _currentTurn = ++_currentTurn % _thongSoVanBai.SoNguoiChoi;
+
+                if (_lastPlayerBet == _currentTurn || _soNguoiTheo <= 1)
+                {
+                    if (_soNguoiTheo > 1)
+                    {
+                        ShowBai();
+                    }
+                    TinhXepHang();
+                    KetThucVanBai();
+
+                    break;
+                }
             }
             yield break;
         }
@@ -266,9 +266,7 @@ namespace Lieng
                     break;
             }
 
-            // Mathf.Min works in float, so very large coin values lose precision before being cast
-            // back to long.
-            laiTietXuCuoc = (long)Mathf.Min(laiTietXuCuoc, _thongTinNguoiChoi[_currentTurn].SoXu);
+            laiTietXuCuoc = System.Math.Min(laiTietXuCuoc, _thongTinNguoiChoi[_currentTurn].SoXu);
 
             // -1 is the fold marker set by UP. Any other value, including 0, means the player
             // stays in.
@@ -390,8 +388,8 @@ namespace Lieng
         protected virtual void TruTienDatCuoc(int nc, long xuCuoc)
         {
             // A single payment is capped at Max_AllIn antes and at the player's remaining coins.
-            xuCuoc = (long)Mathf.Min(xuCuoc, _thongSoVanBai.SoTienCuoc * (int)Const.Max_AllIn);
-            xuCuoc = (long)Mathf.Min(xuCuoc, _thongTinNguoiChoi[nc].SoXu);
+            xuCuoc = System.Math.Min(xuCuoc, _thongSoVanBai.SoTienCuoc * (int)Const.Max_AllIn);
+            xuCuoc = System.Math.Min(xuCuoc, _thongTinNguoiChoi[nc].SoXu);
             long giaTri = -xuCuoc;
             _soTienCuoc[nc] += xuCuoc;
             _thongTinNguoiChoi[nc].ThemXu(giaTri);

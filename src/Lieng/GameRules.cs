@@ -362,12 +362,12 @@ namespace Lieng
         /// <returns> Return : List rỗng</returns>
         public static List<int> XepBai(List<int> ds)
         {
-            List<int> danhSach = new List<int>(ds);
             List<int> lstBai = new List<int>();
             if (ds == null || ds.Count <= 0)
             {
                 return lstBai;
             }
+            List<int> danhSach = new List<int>(ds);
             return lstBai;
         }
         /// <summary>

@@ -83,8 +83,8 @@ namespace Lieng
             {
                 // When NextTurn lost the turn (an empty round or only a finished seat left) or no
                 // candidate was found, scan up to two laps from the seat after the last finisher
-                // for the first unfinished seat.
-                for (int i = _lastWinPlayer + 1; i < _lastWinPlayer + 2 * _soNguoiChoi; i++)
+                // (seat 0 when none) for the first unfinished seat.
+                for (int i = Mathf.Max(_lastWinPlayer + 1, 0); i < _lastWinPlayer + 2 * _soNguoiChoi; i++)
                 {
                     if (!_hadWin[i % _soNguoiChoi])
                     {

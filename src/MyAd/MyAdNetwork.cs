@@ -32,13 +32,11 @@ namespace MyAd {
                     break;
             }
 
-            // Unknown names fall back to Adcolony, but then AddHandle is skipped, so that
-            // adapter's events never reach this wrapper's subscribers.
+            // Unknown names fall back to Adcolony; its events are forwarded like any other.
             if (network == null) {
                 network = new AdcolonyAdapter();
-            } else {
-                AddHandle();
             }
+            AddHandle();
 
             // Type keeps the requested name even when the fallback adapter was used.
             Type = typeNetwork;

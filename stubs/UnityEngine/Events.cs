@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Events: UnityEvent and UnityEvent<T0> with runtime listeners
-// (AddListener) and persistent listeners (the inspector wiring of a scene, given by the host with
-// AddPersistentListener): a target object, a method name and an optional fixed argument.
+// (AddListener, RemoveListener) and persistent listeners (the inspector wiring of a scene, given
+// by the host with AddPersistentListener): a target object, a method name and an optional fixed
+// argument.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -223,6 +224,11 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call)
         {
             listeners.Add(call);
+        }
+
+        public void RemoveListener(UnityAction call)
+        {
+            listeners.Remove(call);
         }
 
         /// <summary>Persistent listeners first, then the runtime ones in the order added.</summary>

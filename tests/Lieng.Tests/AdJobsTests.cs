@@ -161,6 +161,26 @@ namespace Lieng.Tests
             }
         }
 
+        // A network name the wrapper does not know: the AdColony adapter stands behind it, and its
+        // reward and close reach the wrapper's subscribers.
+        [Fact]
+        public void J11_UnknownNetworkNameFallsBackToAdColonyAndForwardsItsEvents()
+        {
+            Hooks(fill: true, ready: true, next: ShowResult.Finished);
+            using var s = new Session();
+            var network = new MyAd.MyAdNetwork("Other");
+            var events = new System.Collections.Generic.List<string>();
+            network.OnAdRewarded += (a, b) => events.Add("rewarded");
+            network.OnAdClosed += (a, b) => events.Add("closed");
+            network.CreateAd();
+            s.Do("wait 1");
+            Assert.True(network.IsLoaded());
+
+            network.PlayAd();
+            s.Do("wait " + (AdColony.Ads.VideoSeconds + 1));
+            Assert.Equal(new[] { "rewarded", "closed" }, events);
+        }
+
         // ---- J10 ----
 
         [Fact]

@@ -50,6 +50,9 @@ namespace Lieng.Tests
             s.Do("wait 1");
 
             Assert.Equal(before + salary, ObscuredPrefs.GetLong("playerXu"));
+            s.Do("swipe Deck -100 0"); // over the deck behind the "again?" prompt: nothing dealt
+            Assert.Contains("CardsLeft: \"12\"", s.Show());
+            Assert.Equal(before + salary, ObscuredPrefs.GetLong("playerXu"));
             shown = s.Show();
             Assert.Contains("MenuStart/PlayerChips: \"" + Util.MoneyToString(before + salary) + "\"", shown);
             Assert.Contains("ButtonYes", shown);

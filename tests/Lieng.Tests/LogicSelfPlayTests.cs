@@ -10,9 +10,9 @@ namespace Lieng.Tests
     /// <summary>J15: the Test scene plays its rounds among AI players and logs every seat's chips.</summary>
     public class LogicSelfPlayTests
     {
-        // Test's defaults: 100 rounds, 8 seats, 100000 chips each, ante 100. Enviroment starts
-        // every round with the turn already at the last bettor, so a round is the ante and the
-        // showdown: one seat takes the 800 pot (+700), every other seat is down 100.
+        // Test's defaults: 100 rounds, 8 seats, 100000 chips each, ante 100. Every seat acts until
+        // the turn comes back to the last raiser; the best hand still in takes the pot, so the
+        // chips at the table only lose a tie's split remainder.
         [Fact]
         public void AiSelfPlayLogsEveryRoundsChips()
         {
@@ -41,14 +41,16 @@ namespace Lieng.Tests
             Assert.Equal(800, seen);
 
             var before = Enumerable.Repeat(100_000L, 8).ToArray();
+            var betOverTheAnte = false;
             for (var round = 0; round < 100; round++)
             {
                 var change = Enumerable.Range(0, 8).Select(p => chips[round, p] - before[p]).ToArray();
-                Assert.Equal(1, change.Count(c => c == 700));
-                Assert.Equal(7, change.Count(c => c == -100));
+                Assert.InRange(change.Sum(), -7, 0);
+                Assert.Contains(change, c => c > 0);
+                betOverTheAnte |= change.Any(c => c < -100);
                 before = Enumerable.Range(0, 8).Select(p => chips[round, p]).ToArray();
             }
-            Assert.Equal(800_000L, before.Sum());
+            Assert.True(betOverTheAnte);
         }
     }
 }

@@ -41,6 +41,21 @@ namespace Lieng.Tests
             Assert.Equal(3, turns.GetCurrentTurn());
         }
 
+        // Everyone passed and no seat has finished yet: the first seat opens the new round.
+        [Fact]
+        public void EmptyRoundWithNoFinisherOpensAtTheFirstSeat()
+        {
+            var turns = new TurnManager(4, 2);
+            for (var seat = 0; seat < 4; seat++)
+                turns.SetFalseRound(seat);
+
+            turns.NextTurn();
+            Assert.True(turns.NeedReset);
+
+            turns.ResetNewRound();
+            Assert.Equal(0, turns.GetCurrentTurn());
+        }
+
         // The seat that played last finished its cards and everyone else passed: the turn is
         // lost, the seat after the finisher opens, and the finisher is skipped from then on.
         [Fact]

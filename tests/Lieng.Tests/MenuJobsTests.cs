@@ -147,6 +147,20 @@ namespace Lieng.Tests
             }
         }
 
+        // The sound player's object gone (a scene change, a duplicate removed): the next use
+        // makes another.
+        [Fact]
+        public void J5_ADestroyedSoundPlayerIsMadeAgain()
+        {
+            using var s = new Session();
+            var audio = Singleton<Manager.Audio>.Instance;
+            UnityEngine.Object.Destroy(audio.gameObject);
+            Host.Step();
+            var again = Singleton<Manager.Audio>.Instance;
+            Assert.True(again != null);
+            Assert.NotSame(audio, again);
+        }
+
         [Fact]
         public void J6_CreateTableShowsBetAndCount_PlayNeedsTheChips()
         {

@@ -64,6 +64,24 @@ namespace Lieng.Tests
             public int LastRaiser => _lastPlayerBet;
         }
 
+        // A second turn whose watched rival (seat 0) has folded: the bot plays its hand, and
+        // three aces raise 5 to 9 antes.
+        [Fact]
+        public void AiWhoseRivalFoldedPlaysItsHand()
+        {
+            using var world = new TestWorld();
+            ObscuredPrefs.SetLong("moneyBet", 10);
+            var players = new List<ThongTinNguoiChoi> { new ThongTinNguoiChoi(1000, "A", 0), new ThongTinNguoiChoi(1000, "B", 1) };
+            var table = new Table(new ThongSoVanBai(2), players);
+            table.PlayerHitType.Add(new HitType(ActionHit.UP, -1));
+            table.PlayerHitType.Add(new HitType(ActionHit.TO, 0));
+
+            var hit = new AIQuyPhi(table, 1).Hit(new UnityEngine.Vector3(0, 1, 2));
+
+            Assert.Equal(ActionHit.TO, hit.action);
+            Assert.InRange(hit.xuCuoc, 50, 90);
+        }
+
         // Ante 10 and Max_AllIn 10: one payment is at most 100, a seat's stake at most 110.
         // Seat 1 acts holding `chips`, having staked `staked`, with the table at `tableStake`.
         [Theory]

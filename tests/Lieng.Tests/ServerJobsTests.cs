@@ -102,6 +102,7 @@ namespace Lieng.Tests
             Assert.NotEqual("", myId);
             Assert.Equal(myId, GameSparksManager.GetMySparksId());
             Assert.Equal(myId, (string)Assert.Single(Players())["userId"]);
+            Assert.True((bool)Me()["onBoard"]); // registering signs in and saves the player
             s.NewPlayer("Ann", 3);
 
             var restart = Restart(s, "show MenuStart\n");
@@ -185,16 +186,21 @@ namespace Lieng.Tests
             PlayerPrefs.SetString("savedMatchs", "[{\"bet\":5,\"won\":true},{\"bet\":10,\"won\":false}]");
 
             GameServer.EndSession(); // signed out: both uploads fail and both matches are kept
+            var waited = new List<string>();
+            gs.WaitAuthenticationAction(() => waited.Add("first"));
+            gs.WaitAuthenticationAction(() => waited.Add("second"));
             gs.SaveMatch(() => calls.Add("saved"), () => calls.Add("kept"));
             gs.PlayerAuthentication("nobody-here", () => calls.Add("done nobody"));
             Host.Run(1f);
             Assert.Equal(new[] { "kept", "kept", "done nobody" }, calls);
+            Assert.Empty(waited);
             Assert.Equal(2, new JSONObject(PlayerPrefs.GetString("savedMatchs")).list.Count);
             Assert.Equal(myId, GameSparksManager.GetMySparksId());
 
             gs.PlayerAuthentication(DeviceUniqueIdentifier.Id, () => calls.Add("done device"));
             Host.Run(1f);
             Assert.Equal("done device", calls.Last());
+            Assert.Equal(new[] { "first", "second" }, waited); // both waiting actions, once each
             Assert.Equal(myId, PlayerPrefs.GetString("myId"));
             gs.SaveMatch(() => calls.Add("saved"), () => calls.Add("kept"));
             gs.SavePlayer("Ann\n", 1234, 7);
@@ -226,11 +232,12 @@ namespace Lieng.Tests
             GameServer.EndSession();
             var gs = Singleton<GameSparksManager>.Instance;
             var calls = new List<string>();
+            ObscuredPrefs.SetLong("playerXu", 777);
             gs.SavePlayer(() => calls.Add("saved"), () => calls.Add("save failed"));
             gs.CheckUpdateVersion(() => calls.Add("version"), () => calls.Add("version failed"));
             Host.Run(1f);
             Assert.Equal(new[] { "save failed", "version failed" }, calls);
-            Assert.False((bool)Me()["onBoard"]);
+            Assert.Equal(0, (long)Me()["xu"]);
         }
 
         [Fact]

@@ -132,6 +132,9 @@ namespace Lieng.Tests
                 Assert.Contains("\"" + Tr("LOSE").ToUpper() + "\"", Commands.Show("Player1"));
                 Assert.Equal(595, Chips());
                 Assert.Equal("595", Text("ChipText"));
+                GameObject backCard = ((GameObject[])typeof(GameObjectManager).GetField("_backCards", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .GetValue(Object.FindObjectOfType<GameObjectManager>()))[0];
+                Assert.True(backCard != null); // Ann's seat keeps its back card after the fold
             }
             finally
             {
@@ -235,17 +238,21 @@ namespace Lieng.Tests
             Card(free[0]).GetComponent<Button>().onClick.Invoke();
             Assert.Equal(free[0], chosen);
 
-            // Pointing hands on the deck and on a card; clicking that card eats it.
-            var eaten = false;
+            // Pointing hands on the deck and on a card; clicking that card eats it, once however
+            // often it was pointed at, and not after the hands are cleared.
+            var eaten = 0;
             objects.HienBanTay(0, -1);
-            objects.HienBanTay(0, hand[2], () => eaten = true);
+            objects.HienBanTay(0, hand[2], () => eaten++);
+            objects.HienBanTay(0, hand[2], () => eaten++);
             Assert.NotNull(Commands.Find("Deck").transform.Find("HandAnimate(Clone)"));
             Assert.NotNull(Card(hand[2]).transform.Find("HandAnimate(Clone)"));
             Card(hand[2]).GetComponent<Button>().onClick.Invoke();
-            Assert.True(eaten);
+            Assert.Equal(1, eaten);
             objects.XoaHetBanTay();
             Host.Step();
             Assert.Null(Commands.Find("HandAnimate(Clone)"));
+            Card(hand[2]).GetComponent<Button>().onClick.Invoke();
+            Assert.Equal(1, eaten);
 
             // What each seat still owes: nothing after the antes; 4 for seat 2 after Ann raises 4.
             Assert.Equal(0L, (long)EnviromentReal.UserMinimunCuoc(1));
@@ -254,6 +261,13 @@ namespace Lieng.Tests
             Assert.True(Host.RunUntil(() => EnviromentReal.UserMinimunCuoc(1) != 0, 3f));
             Assert.Equal(0L, (long)EnviromentReal.UserMinimunCuoc(0));
             Assert.Equal(4L, (long)EnviromentReal.UserMinimunCuoc(1));
+
+            // Once a hand is shown the first turn is over, on this table only.
+            Assert.True(env.LuotDanhDauTien);
+            typeof(EnviromentReal).GetMethod("NguoiChoiDanhBai", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(env, new object[] { new HitCard(1, new Vector3(other[0], other[1], other[2])) });
+            Assert.False(env.LuotDanhDauTien);
+            Assert.True(new EnviromentReal().LuotDanhDauTien);
         }
     }
 }
