@@ -49,7 +49,6 @@ namespace Lieng.Tests
                 s.Do("swipe Deck " + Swipes[i % 4]);
             s.Do("wait 1");
 
-            Assert.Equal(before + salary, ObscuredPrefs.GetLong("playerXu"));
             s.Do("swipe Deck -100 0"); // over the deck behind the "again?" prompt: nothing dealt
             Assert.Contains("CardsLeft: \"12\"", s.Show());
             Assert.Equal(before + salary, ObscuredPrefs.GetLong("playerXu"));
