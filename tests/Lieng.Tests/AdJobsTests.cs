@@ -18,12 +18,12 @@ using Xunit;
 namespace Lieng.Tests
 {
     /// <summary>
-    /// J11 (a video for chips from the add-chips popup) and J10 (the end-of-round video offer and
-    /// the interstitial), played through the host's scenes.
+    /// A video for chips from the add-chips popup, and the end-of-round video offer and the
+    /// interstitial, played through the host's scenes.
     /// </summary>
     public class AdJobsTests
     {
-        // ---- J11 ----
+        // ---- A video for chips ----
 
         [Fact]
         public void J11_RewardedVideoAddsTheLevelsChipsAndChecksTheLevel()
@@ -181,7 +181,7 @@ namespace Lieng.Tests
             Assert.Equal(new[] { "rewarded", "closed" }, events);
         }
 
-        // ---- J10 ----
+        // ---- The end-of-round offer ----
 
         [Fact]
         public void J10_WatchedOfferDoublesTheWinInSavedChips()

@@ -6,7 +6,7 @@ using Xunit;
 namespace Lieng.Tests
 {
     /// <summary>
-    /// J12, the dealer mini-game: swipes from the deck toward the four seats in turn.
+    /// The dealer mini-game: swipes from the deck toward the four seats in turn.
     /// </summary>
     public class DealerJobsTests
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Lieng.Tests
 {
-    /// <summary>J20: the text tables follow the saved language after ResetNgonNgu.</summary>
+    /// <summary>The text tables follow the saved language after ResetNgonNgu.</summary>
     public class LogicNgonNguTests
     {
         [Theory]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Lieng.Tests
 {
-    /// <summary>J15: the Test scene plays its rounds among AI players and logs every seat's chips.</summary>
+    /// <summary>The Test scene plays its rounds among AI players and logs every seat's chips.</summary>
     public class LogicSelfPlayTests
     {
         // Test's defaults: 100 rounds, 8 seats, 100000 chips each, ante 100. Every seat acts until

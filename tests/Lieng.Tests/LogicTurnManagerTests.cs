@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Lieng.Tests
 {
-    /// <summary>J17: TurnManager's turn order, skipped seats and the opener of a new round.</summary>
+    /// <summary>TurnManager's turn order, skipped seats and the opener of a new round.</summary>
     public class LogicTurnManagerTests
     {
         // The next seat clockwise that is still in the round and has not finished; wraps to 0.

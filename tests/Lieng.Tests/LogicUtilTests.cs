@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Lieng.Tests
 {
-    /// <summary>J18: Util's picture and file helpers and its random picks.</summary>
+    /// <summary>Util's picture and file helpers and its random picks.</summary>
     public class LogicUtilTests
     {
         // A real PNG round trip into a folder that does not exist yet, then the file helpers.

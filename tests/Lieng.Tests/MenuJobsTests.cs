@@ -10,8 +10,9 @@ using Xunit;
 namespace Lieng.Tests
 {
     /// <summary>
-    /// The menu jobs (J1, J2, J4, J5, J6, J14) as a user runs them: typed commands on the
-    /// MenuStart scene, what `show` and the console print, and restarts of the real program.
+    /// The menu jobs (start, first-run profile, language, settings, create a table, quit) as a
+    /// user runs them: typed commands on the MenuStart scene, what `show` and the console print,
+    /// and restarts of the real program.
     /// </summary>
     public class MenuJobsTests
     {

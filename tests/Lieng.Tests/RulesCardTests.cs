@@ -6,12 +6,12 @@ using Xunit;
 namespace Lieng.Tests
 {
     /// <summary>
-    /// J16 (card-combination checks) and the hand rules the table rests on: GameRules.GetScore
+    /// Card-combination checks and the hand rules the table rests on: GameRules.GetScore
     /// categories and GameRules.SoSanh with its tie breaks. Card = rank * 4 + suit, rank 0 = A.
     /// </summary>
     public class RulesCardTests
     {
-        // J16: Check.checkValid codes. It does not sort, so a run given high-to-low is invalid.
+        // Check.checkValid codes. It does not sort, so a run given high-to-low is invalid.
         [Theory]
         [InlineData(new[] { 7 }, 1)]
         [InlineData(new[] { 8, 9 }, 2)]
@@ -27,7 +27,7 @@ namespace Lieng.Tests
             Assert.Equal(expected, new Check().checkValid(new ArrayList(cards), cards.Length));
         }
 
-        // J16: KiemTraBaiHopLe on slices of the Testing hands (it sorts its input first).
+        // KiemTraBaiHopLe on slices of the Testing hands (it sorts its input first).
         [Theory]
         [InlineData(nameof(Testing.TestRongCuon), 0, 13, 0)]   // holds K (48): no sequence
         [InlineData(nameof(Testing.TestRongCuon), 0, 12, 14)]  // run of 12
@@ -45,7 +45,7 @@ namespace Lieng.Tests
             Assert.Equal(expected, GameRules.KiemTraBaiHopLe(all.GetRange(skip, take)));
         }
 
-        // J16: XepBaiTangDan sorts a copy; XepBai answers an empty list; GetName spells a card.
+        // XepBaiTangDan sorts a copy; XepBai answers an empty list; GetName spells a card.
         [Fact]
         public void SortingAndNamingCards()
         {

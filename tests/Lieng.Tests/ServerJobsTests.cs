@@ -12,8 +12,8 @@ using Xunit;
 
 namespace Lieng.Tests
 {
-    // The game-server jobs (J1 sign-in, J3 update prompt, J13 leaderboard, J19 the calls no
-    // screen uses) through the stand-in server and its file, and the rules they rest on.
+    // The game-server jobs (sign-in, update prompt, leaderboard, the calls no screen
+    // uses) through the stand-in server and its file, and the rules they rest on.
     public class ServerJobsTests
     {
         private static JsonObject ServerFile() => JsonNode.Parse(File.ReadAllText(GameServer.FilePath)).AsObject();

@@ -11,8 +11,8 @@ using Xunit;
 namespace Lieng.Tests
 {
     /// <summary>
-    /// The table jobs J7, J8, J9 and J21 on the table the host builds, reached the user's way:
-    /// first-run profile, create table, Play.
+    /// The table jobs (a round, the next round, leaving, the calls no screen uses) on the table
+    /// the host builds, reached the user's way: first-run profile, create table, Play.
     /// </summary>
     public class TableJobsTests
     {
