@@ -157,19 +157,19 @@ namespace MyAd
 
             // This callback passes the zone id string, not an ad. The null slot keeps IsLoaded
             // false for that zone.
-            AdColony.Ads.OnRequestInterstitialFailedWithZone += ad =>
+            AdColony.Ads.OnRequestInterstitialFailedWithZone += zoneId =>
             {
-                Ads[ad] = null;
-                UnityEngine.Debug.Log("Adcocnoly request failed: " + ad);
+                Ads[zoneId] = null;
+                UnityEngine.Debug.Log("Adcocnoly request failed: " + zoneId);
             };
 
             // An empty or null zone list means configuration yielded nothing, so Config runs
             // again. There is no retry limit, so a zone list that stays empty repeats
             // configuration indefinitely. Only a non-empty list sets isInit and starts the first
             // loads.
-            AdColony.Ads.OnConfigurationCompleted += obj =>
+            AdColony.Ads.OnConfigurationCompleted += zones =>
             {
-                if (obj == null || obj.Count <= 0)
+                if (zones == null || zones.Count <= 0)
                 {
                     Config();
                 }
