@@ -55,8 +55,7 @@ namespace MyAd {
         }
 
         public bool IsLoaded() {
-            var t = network.IsLoaded();
-            return t;
+            return network.IsLoaded();
         }
 
         /// <summary>
