@@ -80,17 +80,17 @@ namespace MyAd
 		/// </summary>
 		public bool IsLoaded()
 		{
-			bool check = false;
+			bool ready = false;
 			foreach (var zone in listZoneId)
 			{
 				if (Advertisement.IsReady(zone))
 				{
 					isInit = true;
-					check = true;
+					ready = true;
 					break;
 				}
 			}
-			return check;
+			return ready;
 		}
 
 		public bool IsInit()
