@@ -88,15 +88,15 @@ public class AdVideoManager : MonoBehaviour {
     /// effect.
     /// </summary>
     public bool IsReady() {
-        bool flag = false;
+        bool anyLoaded = false;
         foreach (var n in ListNetwork) {
             if (n.IsLoaded()) {
-                flag = true;
+                anyLoaded = true;
             }
         }
 
         AddNetworkQueue();
-        return flag;
+        return anyLoaded;
     }
 
     public void LoadAd() {
