@@ -145,14 +145,14 @@ public class AdVideoManager : MonoBehaviour {
         // Closing the loading board sets forceStop, which ends the retry coroutine on its next
         // check.
         NotiBoard.Instance.OpenLoading((() => { StopPlay(); }));
-        CheckNetworkAvailble((() => { StartCoroutine(ReLoadAd()); }),
+        CheckNetworkAvailable((() => { StartCoroutine(ReLoadAd()); }),
             () => {
                 NotiBoard.Instance.OpenNoti(LeanLocalization.GetTranslationText("MUST_HAVE_CONNECT"), null
                 );
             });
     }
 
-    private void CheckNetworkAvailble(System.Action success, System.Action failed) {
+    private void CheckNetworkAvailable(System.Action success, System.Action failed) {
         StartCoroutine(Util.checkInternetConnection((value) => {
             if (value) {
                 success.Invoke();
