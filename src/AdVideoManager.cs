@@ -136,9 +136,9 @@ public class AdVideoManager : MonoBehaviour {
             }
         }
 
-        // Only the type with value 0 shows the loading board and retries; other types silently do
+        // Only MakeMoney shows the loading board and retries; other types silently do
         // nothing when no ad is ready.
-        if ((int) typeVideo != 0) {
+        if (typeVideo != TypePromoteVideo.MakeMoney) {
             return;
         }
 

@@ -5,7 +5,6 @@ public class PopupThemXu : MonoBehaviour
 {
     public void XemVideo()
     {
-        // Literal 0 converts to TypePromoteVideo.MakeMoney, the enum's first member.
-        AdVideoManager.Instance.PlayAdVideo(0);
+        AdVideoManager.Instance.PlayAdVideo(TypePromoteVideo.MakeMoney);
     }
 }
