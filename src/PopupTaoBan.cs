@@ -30,7 +30,7 @@ public class PopupTaoBan : MonoBehaviour
     {
         ObscuredLong[] betValue = LevelManager.GetMoneyBet((ObscuredLong)ObscuredPrefs.GetLong("playerXu"));
 		int sliderValue = (int) slider.value;
-        MucCuocText.text = betValue[(int)slider.value].ToString("N0", Const.CultureXu);
+        MucCuocText.text = betValue[sliderValue].ToString("N0", Const.CultureXu);
         
         // The bet amount is saved along with the slider position, because LoadPlayScene reads
         // "moneyBet" and not the slider.
