@@ -39,9 +39,9 @@ public class PopupTaoBan : MonoBehaviour
         ObscuredPrefs.Save();
     }
 
-    public void UpdateSoNguoi(int sn)
+    public void UpdateSoNguoi(int index)
     {
-        ObscuredPrefs.SetInt("soNguoiChoi", 8 - sn);
+        ObscuredPrefs.SetInt("soNguoiChoi", 8 - index);
         ObscuredPrefs.Save();
     }
 
