@@ -357,31 +357,30 @@ namespace Lieng
         {
             soLuongBaiThang = 0;
             soLuongBaiThua = 0;
-            // Despite its name, min ends up holding the highest card index of the three. Rank is
-            // index / 4.
-            int min = ((int)baiTinh.x > (int)baiTinh.y) ? (int)baiTinh.x : (int)baiTinh.y;
-            min = (min > (int)baiTinh.z) ? min : (int)baiTinh.z;
+            // Highest card index of the three; maLon / 4 is its rank.
+            int maLon = ((int)baiTinh.x > (int)baiTinh.y) ? (int)baiTinh.x : (int)baiTinh.y;
+            maLon = (maLon > (int)baiTinh.z) ? maLon : (int)baiTinh.z;
             int diemSo = (int)GameRules.GetScore(baiTinh);
             switch (diemSo)
             {
                 case 13:
                     {
-                        Debug.LogError("Sap " + min);
+                        Debug.LogError("Sap " + maLon);
                         // Trips lose only to higher trip ranks. For rank 5: thua = 7 and thang = 5
                         // + 21344 + 64 + 768.
-                        soLuongBaiThua = 12 - (min / 4);
+                        soLuongBaiThua = 12 - (maLon / 4);
                         soLuongBaiThang = 12 - soLuongBaiThua + tongSoTruongHopDiem + soLuongAnh + soLuongLieng;
                         break;
                     }
                 case 12:
                     {
-                        Debug.LogError("Lieng" + min);
-                        // Counts indices above the top card, i.e. 51 - min, weighted 16 each. For
-                        // min=30: 21 × 16 = 336 losses, 768 - 336 + 21344 + 64 wins, and then +13
+                        Debug.LogError("Lieng" + maLon);
+                        // Counts indices above the top card, i.e. 51 - maLon, weighted 16 each. For
+                        // maLon=30: 21 × 16 = 336 losses, 768 - 336 + 21344 + 64 wins, and then +13
                         // trips.
                         for (int j = 0; j < 52; j++)
                         {
-                            if (j > min)
+                            if (j > maLon)
                             {
                                 soLuongBaiThua = soLuongBaiThua + 1;
                             }
@@ -393,15 +392,15 @@ namespace Lieng
                     }
                 case 11:
                     {
-                        Debug.LogError("Anh" + min);
+                        Debug.LogError("Anh" + maLon);
                         for (int i = 0; i < 52; i++)
                         {
-                            if (i > min)
+                            if (i > maLon)
                             {
                                 soLuongBaiThua = soLuongBaiThua + 1;
                             }
                         }
-                        // For min=49: 2 × 16 = 32 losses within the 64, and all lieng and trips
+                        // For maLon=49: 2 × 16 = 32 losses within the 64, and all lieng and trips
                         // are added as losses.
                         soLuongBaiThua = soLuongBaiThua * 16;
                         soLuongBaiThang = soLuongAnh - soLuongBaiThua + tongSoTruongHopDiem;
