@@ -492,7 +492,7 @@ namespace Lieng
         };
             {
 
-                int result = 0;
+                int tongDiemSo = 0;
 
                 Vector3 temp = Vector3.zero;
                 for (int i = 0; i < 52; ++i)
@@ -517,8 +517,8 @@ namespace Lieng
                             }
                             // Points are the sum of rank indices, with ranks 10–12 (index ≥ 40)
                             // counting 0, taken mod 10. Indices 5, 14, 41 give 1 + 3 + 0 = 4.
-                            result = ((i >= 40 ? 0 : i / 4) + (j >= 40 ? 0 : j / 4) + (k >= 40 ? 0 : k / 4)) % 10;
-                            bais[result].Add(temp);
+                            tongDiemSo = ((i >= 40 ? 0 : i / 4) + (j >= 40 ? 0 : j / 4) + (k >= 40 ? 0 : k / 4)) % 10;
+                            bais[tongDiemSo].Add(temp);
                         }
                     }
 
