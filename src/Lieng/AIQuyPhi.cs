@@ -588,39 +588,39 @@ namespace Lieng
 
             Debug.LogError(Time.time);
             // Straights: one card from each of three consecutive ranks, starting at ranks 0 to 10.
-            List<Vector3> _sauA = new List<Vector3>();
+            List<Vector3> liengs = new List<Vector3>();
             for (int i = 0; i < 11; i++)
                 for (int j = 0; j < 4; j++)
                     for (int y = (i + 1) * 4; y < (i + 2) * 4; y++)
                         for (int z = (i + 2) * 4; z < (i + 3) * 4; z++)
                         {
-                            _sauA.Add(new Vector3(i * 4 + j, y, z));
+                            liengs.Add(new Vector3(i * 4 + j, y, z));
                         }
 
             Vector3 testHas = new Vector3(0, 4, 8);
-            Debug.LogError("Test has: " + _sauA.Contains(testHas));
+            Debug.LogError("Test has: " + liengs.Contains(testHas));
 
             // Adds the wrap-around straights made of ranks 11, 12 and 0, lowest card first.
             for (int i = 44; i < 48; i++)
                 for (int j = 48; j < 52; j++)
                     for (int k = 0; k < 4; k++)
                     {
-                        _sauA.Add(new Vector3(k, i, j));
+                        liengs.Add(new Vector3(k, i, j));
                     }
 
-            Debug.LogError("Lieng Count = " + _sauA.Count + " Time Tính = " + tempTimeMark);
-            List<Vector3> _temp1 = new List<Vector3>();
+            Debug.LogError("Lieng Count = " + liengs.Count + " Time Tính = " + tempTimeMark);
+            List<Vector3> anhs = new List<Vector3>();
             // Sets of one card from each of ranks 10, 11 and 12, counted apart from the straights.
             for (int i = 40; i < 44; i++)
                 for (int j = 44; j < 48; j++)
                     for (int k = 48; k < 52; k++)
                     {
-                        _temp1.Add(new Vector3(i, j, k));
+                        anhs.Add(new Vector3(i, j, k));
                     }
-            Debug.LogError("Lieng Count = " + _temp1.Count + " Time Tính = " + tempTimeMark);
-            Debug.LogError("Tong truong hop: " + (_temp1.Count + _sauA.Count + 13));
+            Debug.LogError("Lieng Count = " + anhs.Count + " Time Tính = " + tempTimeMark);
+            Debug.LogError("Tong truong hop: " + (anhs.Count + liengs.Count + 13));
 
-            List<List<Vector3>> _temp = new List<List<Vector3>>()
+            List<List<Vector3>> baiTheoDiem = new List<List<Vector3>>()
             {
                 new List<Vector3>(),
                 new List<Vector3>(),
@@ -645,16 +645,16 @@ namespace Lieng
                         if (x / 4 == y / 4 && y / 4 == z / 4) continue;//Loại bài A,A,A
                         a.x = x; a.y = y; a.z = z;
                         // List.Contains is a linear search, so this nested loop is slow.
-                        if (_temp1.Contains(a) || _sauA.Contains(a) ) continue;
+                        if (anhs.Contains(a) || liengs.Contains(a) ) continue;
                         // Cards with index 40 and up count 0 points; points are taken modulo 10.
                         tongDiemSo = ((x >= 40 ? 0 : (x / 4)) + (y >= 40 ? 0: (y / 4)) + (z >= 40 ? 0 : (z / 4))) % 10;
-                        _temp[tongDiemSo].Add(a);
+                        baiTheoDiem[tongDiemSo].Add(a);
                     }
                 }
             }
-            for (int i = 0; i < _temp.Count; i++)
+            for (int i = 0; i < baiTheoDiem.Count; i++)
             {
-                Debug.LogError("So luong so " + i + " = " + _temp[i].Count);
+                Debug.LogError("So luong so " + i + " = " + baiTheoDiem[i].Count);
             }
         }
 
