@@ -5,7 +5,7 @@ using CaldeLix;
 namespace Lieng
 {
 	/// <summary>
-	/// Base for computer opponents; subclasses pick a HitType from the given bias and store it for
+	/// Base for computer opponents; subclasses pick a HitType from the given hand and store it for
 	/// CurrentHit.
 	/// </summary>
 	public abstract class AIBase
