@@ -147,19 +147,19 @@ namespace CaldeLix
 			}
 			// The integer overload of Random.Range excludes the upper bound, so any index from 0
 			// to count-1 can be chosen.
-			string text = types [Random.Range (0, count)];
-			if (!listUrlAudio.ContainsKey (text)) {
+			string type = types [Random.Range (0, count)];
+			if (!listUrlAudio.ContainsKey (type)) {
 				return null;
 			}
 			// LoadAll treats the path as a folder under a Resources directory and returns every
 			// AudioClip found there.
-			AudioClip[] array = Resources.LoadAll<AudioClip> (listUrlAudio [text]);
-			int num = array.Length;
-			// With 3 clips, num2 is 0, 1 or 2.
-			int num2 = Random.Range (0, num);
+			AudioClip[] clips = Resources.LoadAll<AudioClip> (listUrlAudio [type]);
+			int length = clips.Length;
+			// With 3 clips, index is 0, 1 or 2.
+			int index = Random.Range (0, length);
 			return new AudioClip[1]
 			{
-				array[num2]
+				clips[index]
 			};
 		}
 
@@ -183,12 +183,12 @@ namespace CaldeLix
 		/// input list.
 		/// </summary>
 		public AudioClip[] Combine (List<string> ls) {
-			AudioClip[] array = new AudioClip[ls.Count];
-			for (int i = 0; i < array.Length; i++) {
-				array [i] = Resources.Load<AudioClip> (ls [i]);
-				Debug.Log ("Voice name: " + array [i].name);
+			AudioClip[] clips = new AudioClip[ls.Count];
+			for (int i = 0; i < clips.Length; i++) {
+				clips [i] = Resources.Load<AudioClip> (ls [i]);
+				Debug.Log ("Voice name: " + clips [i].name);
 			}
-			return array;
+			return clips;
 		}
 	}
 }
