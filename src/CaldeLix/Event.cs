@@ -65,11 +65,10 @@ namespace CaldeLix
             // nothing.
             List<string> types = new List<string>();
             types.Clear();
-            ActionType action = e.type;
 
             // Action types not listed, and targets other than 1 to 3, fall through with an empty
             // list and return null.
-            switch (action)
+            switch (e.type)
             {
                 case ActionType.KinhNgac:
                     types.Add("o_o");
@@ -88,8 +87,7 @@ namespace CaldeLix
 
                 case ActionType.AnTrang:
 
-                    short AnTrangTarget = e.target;
-                    switch (AnTrangTarget)
+                    switch (e.target)
                     {
                         case 1:
                             types.Clear();
@@ -114,8 +112,7 @@ namespace CaldeLix
 
                 case ActionType.NanQua:
 
-                    short NanQuaTarget = e.target;
-                    switch (NanQuaTarget)
+                    switch (e.target)
                     {
                         case 1:
                             types.Clear();
@@ -135,8 +132,7 @@ namespace CaldeLix
 
                 case ActionType.ChatBaiDe:
 
-                    short ChatBaiDeTarget = e.target;
-                    switch (ChatBaiDeTarget)
+                    switch (e.target)
                     {
                         case 1:
                             types.Clear();
@@ -161,8 +157,7 @@ namespace CaldeLix
 
                 case ActionType.ThoiHang:
 
-                    short ThoiHangTarget = e.target;
-                    switch (ThoiHangTarget)
+                    switch (e.target)
                     {
                         case 1:
                             types.Clear();
