@@ -18,15 +18,15 @@ namespace CaldeLix
 
 
 		/// <summary>
-		/// id is the seat passed to RealPlay; index81 selects the character in _genders and must be
+		/// id is the seat passed to RealPlay; idAvt selects the character in _genders and must be
 		/// 0 to 80.
 		/// </summary>
-		public Analyze(RealPlay real, int id, int index81)
+		public Analyze(RealPlay real, int id, int idAvt)
 		{
 			index = id;
 			myEmotion = new Emotion();
 			// Any value other than "Nam" is treated as Nu.
-			if (_genders[index81] == "Nam")
+			if (_genders[idAvt] == "Nam")
 			{
 				gender = GenderAI.Nam;
 			}
@@ -98,7 +98,7 @@ namespace CaldeLix
 
 		#region **************************** Base lib *************************************
 		/// <summary>
-		/// One entry per character, 81 in all, indexed by index81.
+		/// One entry per character, 81 in all, indexed by idAvt.
 		/// </summary>
 		static string[] _genders =
 			{ "Nam", "Nam", "Nu", "Nu", "Nu", "Nam", "Nam", "Nam", "Nu", "Nam",
