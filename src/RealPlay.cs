@@ -98,8 +98,8 @@ public class RealPlay : MonoBehaviour
             {
                 // An opponent whose coins cannot cover the stored "moneyBet" gets replaced, e.g.
                 // 300 held against a 500 bet gives -200.
-                long temp = _playerInfos[i].SoXu - ObscuredPrefs.GetLong("moneyBet");
-                if (temp < 0)
+                long xuConLai = _playerInfos[i].SoXu - ObscuredPrefs.GetLong("moneyBet");
+                if (xuConLai < 0)
                 {
                     ThongTinNguoiChoi newPlayer = Util.RandomNguoiChoiMoi(i, _playerInfos, (int)_thongSoVanBai.Level);
                     var playerInfo = _playerInfos[i];
@@ -453,12 +453,12 @@ public class RealPlay : MonoBehaviour
 
     public void ChoiLai()
     {
-        long tempMoney = ObscuredPrefs.GetLong("playerXu") - ObscuredPrefs.GetLong("moneyBet");
+        long xuConLai = ObscuredPrefs.GetLong("playerXu") - ObscuredPrefs.GetLong("moneyBet");
 
         // Replay needs the stored coins to cover the bet, and exactly equal passes, e.g. 500 held
         // against a 500 bet gives 0. Otherwise the add-coins panel opens from the notice's
         // callback.
-        if (tempMoney >= 0)
+        if (xuConLai >= 0)
         {
             Singleton<ScreenFaderSingleton>.Instance.FadeAndReloadLevel();
         }
