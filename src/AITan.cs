@@ -19,25 +19,25 @@ public class AITan : Lieng.AIBase
     public override Lieng.HitType Hit(ObscuredVector3 bais)
     {
         int score = Lieng.GameRules.GetScore(bais);
-        int rd;
+        int roll;
         // Only scores 1 through 6 use these odds. Zero, negative scores and 7 or more take the
         // re-roll path.
         if (0 < score && score < 7)
         {
-            rd = Lieng.AIBase.rd.Next(0, 100);
-            if (rd < 20)
+            roll = rd.Next(0, 100);
+            if (roll < 20)
             {
                 return new Lieng.HitType(Lieng.ActionHit.UP, -1);
             }
-            else if (rd < 40)
+            else if (roll < 40)
             {
                 return new Lieng.HitType(Lieng.ActionHit.TO, 0);
             }
-            else if (rd < 60)
+            else if (roll < 60)
             {
                 return new Lieng.HitType(Lieng.ActionHit.TO, soTienCuoc);
             }
-            else if (rd < 80)
+            else if (roll < 80)
             {
                 // Amounts scale with the stake. With a stake of 500, these three bands give 500,
                 // 1000 and 1500.
@@ -52,70 +52,70 @@ public class AITan : Lieng.AIBase
         {
             // The range 0–119 gives the first five 20-wide bands the same split as the low-score
             // odds. The extra 100–119 band (1 in 6) rolls again instead of picking an action.
-            rd = Lieng.AIBase.rd.Next(0, 120);
-            if (rd < 20)
+            roll = rd.Next(0, 120);
+            if (roll < 20)
             {
                 return new Lieng.HitType(Lieng.ActionHit.UP, -1);
             }
-            else if (rd < 40)
+            else if (roll < 40)
             {
                 return new Lieng.HitType(Lieng.ActionHit.TO, 0);
             }
-            else if (rd < 60)
+            else if (roll < 60)
             {
                 return new Lieng.HitType(Lieng.ActionHit.TO, soTienCuoc);
             }
-            else if (rd < 80)
+            else if (roll < 80)
             {
                 return new Lieng.HitType(Lieng.ActionHit.TO, soTienCuoc * 2);
             }
-            else if (rd < 100)
+            else if (roll < 100)
             {
                 return new Lieng.HitType(Lieng.ActionHit.TO, soTienCuoc * 3);
             }
             else
             {
-                rd = Lieng.AIBase.rd.Next(0, 120);
-                if (rd < 20)
+                roll = rd.Next(0, 120);
+                if (roll < 20)
                 {
                     return new Lieng.HitType(Lieng.ActionHit.UP, -1);
                 }
-                else if (rd < 40)
+                else if (roll < 40)
                 {
                     return new Lieng.HitType(Lieng.ActionHit.TO, 0);
                 }
-                else if (rd < 60)
+                else if (roll < 60)
                 {
                     return new Lieng.HitType(Lieng.ActionHit.TO, soTienCuoc);
                 }
-                else if (rd < 80)
+                else if (roll < 80)
                 {
                     return new Lieng.HitType(Lieng.ActionHit.TO, soTienCuoc * 2);
                 }
-                else if (rd < 100)
+                else if (roll < 100)
                 {
                     return new Lieng.HitType(Lieng.ActionHit.TO, soTienCuoc * 3);
                 }
                 else
                 {
-                    rd = Lieng.AIBase.rd.Next(0, 120);
-                    if (rd < 20)
+                    roll = rd.Next(0, 120);
+                    if (roll < 20)
                     {
                         return new Lieng.HitType(Lieng.ActionHit.UP, -1);
                     }
-                    else if (rd < 40)
+                    else if (roll < 40)
                     {
                         return new Lieng.HitType(Lieng.ActionHit.TO, 0);
                     }
-                    else if (rd < 60)
+                    else if (roll < 60)
                     {
                         return new Lieng.HitType(Lieng.ActionHit.TO, soTienCuoc);
                     }
-                    else if (rd < 80)
+                    else if (roll < 80)
                     {
                         return new Lieng.HitType(Lieng.ActionHit.TO, soTienCuoc * 2);
                     }
-                    else if (rd < 100)
+                    else if (roll < 100)
                     {
                         return new Lieng.HitType(Lieng.ActionHit.TO, soTienCuoc * 3);
                     }
