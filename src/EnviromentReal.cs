@@ -279,7 +279,7 @@ public class EnviromentReal : Enviroment {
         return laBai == _danhSachBaiHienTai[0][0];
     }
 
-    public int GetSoBaiDaDanh(int indexP) {
+    public int GetSoBaiHienTai(int indexP) {
         return _danhSachBaiHienTai[indexP].Count;
     }
 

@@ -208,7 +208,7 @@ namespace Lieng.Tests
                 .First(i => i.name == "LaBai(Clone)" && i.sprite.name == id.ToString("00")).gameObject;
 
             var hand = env.GetDsBaiHienTai(0);
-            Assert.Equal(3, env.GetSoBaiDaDanh(0));
+            Assert.Equal(3, env.GetSoBaiHienTai(0));
             Assert.Equal(hand.OrderBy(c => c), hand);
             hand.Clear(); // a copy
             hand = env.GetDsBaiHienTai(0);
