@@ -116,13 +116,13 @@ namespace Lieng
                     for (int i = 0; i < 4; i++)
                     {
                         // Reset on every pass, so only cards of suit i count in this pass.
-                        int h1ChuyeDac = 0;
-                        int h2ChuyeDac = 0;
+                        int h1CoChat = 0;
+                        int h2CoChat = 0;
                         int h1Big = -1;
                         int h2Big = -1;
                         if (h1.ListCard.x % 4 == i)
                         {
-                            h1ChuyeDac = 1;
+                            h1CoChat = 1;
                             if (h1Big < (h1.ListCard.x / 4 + 12) % 13)
                             {
                                 h1Big = ((int)h1.ListCard.x / 4 + 12) % 13;
@@ -130,7 +130,7 @@ namespace Lieng
                         }
                         if (h1.ListCard.y % 4 == i)
                         {
-                            h1ChuyeDac = 1;
+                            h1CoChat = 1;
                             if (h1Big < (h1.ListCard.y / 4 + 12) % 13)
                             {
                                 h1Big = ((int)h1.ListCard.y / 4 + 12) % 13;
@@ -138,7 +138,7 @@ namespace Lieng
                         }
                         if (h1.ListCard.z % 4 == i)
                         {
-                            h1ChuyeDac = 1;
+                            h1CoChat = 1;
                             if (h1Big < (h1.ListCard.z / 4 + 12) % 13)
                             {
                                 h1Big = ((int)h1.ListCard.z / 4 + 12) % 13;
@@ -147,7 +147,7 @@ namespace Lieng
 
                         if (h2.ListCard.x % 4 == i)
                         {
-                            h2ChuyeDac = 1;
+                            h2CoChat = 1;
                             if (h2Big < (h2.ListCard.x / 4 + 12) % 13)
                             {
                                 h2Big = ((int)h2.ListCard.x / 4 + 12) % 13;
@@ -155,7 +155,7 @@ namespace Lieng
                         }
                         if (h2.ListCard.y % 4 == i)
                         {
-                            h2ChuyeDac = 1;
+                            h2CoChat = 1;
                             if (h2Big < (h2.ListCard.y / 4 + 12) % 13)
                             {
                                 h2Big = ((int)h2.ListCard.y / 4 + 12) % 13;
@@ -163,18 +163,18 @@ namespace Lieng
                         }
                         if (h2.ListCard.z % 4 == i)
                         {
-                            h2ChuyeDac = 1;
+                            h2CoChat = 1;
                             if (h2Big < (h2.ListCard.z / 4 + 12) % 13)
                             {
                                 h2Big = ((int)h2.ListCard.z / 4 + 12) % 13;
                             }
                         }
-                        if (h1ChuyeDac < h2ChuyeDac)
+                        if (h1CoChat < h2CoChat)
                             return 2;
-                        else if (h1ChuyeDac > h2ChuyeDac)
+                        else if (h1CoChat > h2CoChat)
                             return 1;
                         else
-                        if (h1ChuyeDac == 1)
+                        if (h1CoChat == 1)
                         {
                             if (h1Big > h2Big)
                             {
