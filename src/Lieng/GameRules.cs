@@ -288,18 +288,18 @@ namespace Lieng
                     return 0;
                 }
             }
-            bool temp1 = true;
+            bool laSanh = true;
             for (int i = 1; i < n; i++)
             {
                 // Each card must be exactly one rank above the previous one, so a repeated rank
                 // breaks the run.
                 if (list[i] / 4 - list[i - 1] / 4 != 1)
                 {
-                    temp1 = false;
+                    laSanh = false;
                     break;
                 }
             }
-            if (temp1)
+            if (laSanh)
             {
                 // Runs of 3 to 12 cards give 5..14. Consecutive pairs give 15..18 below, so the
                 // codes never overlap. Example: ranks 3, 4, 5 → 5.
@@ -308,10 +308,10 @@ namespace Lieng
 
             if (n >= 6 && (n % 2) == 0)
             {
-                bool temp2 = true;
+                bool laDoiThong = true;
                 if (list[0] / 4 != list[1] / 4)
                 {
-                    temp2 = false;
+                    laDoiThong = false;
                 }
                 else
                 {
@@ -324,13 +324,13 @@ namespace Lieng
                         {
                             if (list[i] / 4 != list[i + 1] / 4 || list[i] / 4 - list[i - 1] / 4 != 1)
                             {
-                                temp2 = false;
+                                laDoiThong = false;
                                 break;
                             }
                         }
                     }
                 }
-                if (temp2)
+                if (laDoiThong)
                 {
                     // Example: six cards forming three consecutive pairs → 6 / 2 + 12 = 15.
                     return n / 2 + 12;
