@@ -230,7 +230,7 @@ namespace Lieng
         /// <summary>
         /// Hàm kiểm tra xem có thể đánh rồng rắn không
         /// </summary>
-        /// <param name="temp">nhận một list Card(int)</param>
+        /// <param name="danhSachBai">nhận một list Card(int)</param>
         /// <returns>
         /// 0. Không hợp lệ
         /// 1. Bài lẻ
@@ -240,20 +240,20 @@ namespace Lieng
         /// n + 2. Sảnh n lá
         /// n / 2 + 12. Đôi thông n lá
         /// </returns>
-        public static int KiemTraBaiHopLe(List<int> temp)
+        public static int KiemTraBaiHopLe(List<int> danhSachBai)
         {
             // Fixed 13 slots, so more than 13 cards throws IndexOutOfRangeException.
             int[] list = new int[13];
             // Sorts the caller's list in place.
-            temp.Sort();
-            int n = temp.Count;
+            danhSachBai.Sort();
+            int n = danhSachBai.Count;
             if (n == 1)
             {
                 return 1;
             }
             for (int i = 0; i < n; i++)
             {
-                list[i] = temp[i];
+                list[i] = danhSachBai[i];
             }
             if (n == 2)
             {
