@@ -373,13 +373,13 @@ namespace Lieng
         /// <summary>
         /// Hàm tra ve so card, theo ten
         /// </summary>
-        /// <param name="MaxCard"> nhan 1 int: la mot so trong bo bai</param>
-        /// <returns>return string: tra ve dang chuoi: "A ro/co/chuong/bich", "so rô/cơ/chuồn/bích " tùy thuộc vào tham số của MaxCard</returns>
-        public static string GetName(int MaxCard)
+        /// <param name="laBai"> nhan 1 int: la mot so trong bo bai</param>
+        /// <returns>return string: tra ve dang chuoi: "A ro/co/chuong/bich", "so rô/cơ/chuồn/bích " tùy thuộc vào tham số của laBai</returns>
+        public static string GetName(int laBai)
         {
             string s = string.Empty;
             string m = string.Empty;
-            switch (MaxCard % 4)
+            switch (laBai % 4)
             {
                 case 0: m = "ro "; break;
                 case 1: m = "co "; break;
@@ -388,7 +388,7 @@ namespace Lieng
             }
             // 'A' + " " concatenates as a string because one operand is a string. For example, 50
             // gives "K chuong ". Every name ends with a space so names can be joined directly.
-            switch (MaxCard / 4 + 1)
+            switch (laBai / 4 + 1)
             {
                 case 1:
                     s += 'A' + " " + m;
@@ -402,7 +402,7 @@ namespace Lieng
                 case 13:
                     s += 'K' + " " + m;
                     break;
-                default: s = s + (MaxCard / 4 + 1).ToString() + " " + m; break;
+                default: s = s + (laBai / 4 + 1).ToString() + " " + m; break;
             }
             return s;
         }
