@@ -421,8 +421,8 @@ namespace Lieng
                     {
                         if (Const.ThanhDebug)
                             Debug.Log("So sanh Player -" + i + "- & Player -" + max + "-:\n");
-                        int WofLoss = GameRules.SoSanh(_danhSachHitCard[i], _danhSachHitCard[max]);
-                        if (WofLoss == 1)
+                        int ketQua = GameRules.SoSanh(_danhSachHitCard[i], _danhSachHitCard[max]);
+                        if (ketQua == 1)
                         {
                             if (Const.ThanhDebug)
                                 Debug.Log("Player -" + i + "- thang Player -" + max);
@@ -433,13 +433,13 @@ namespace Lieng
                                 _danhSachXepHang[j] = -1;
                             }
                         }
-                        if (WofLoss == 0)
+                        if (ketQua == 0)
                         {
                             if (Const.ThanhDebug)
                                 Debug.Log("Player -" + i + "- hoa Player -" + max);
                             _danhSachXepHang[i] = 1;
                         }
-                        if (WofLoss == 2)
+                        if (ketQua == 2)
                         {
                             if (Const.ThanhDebug)
                                 Debug.Log("Player -" + i + "- thua Player -" + max);
