@@ -161,10 +161,10 @@ namespace Lieng
             if (ObscuredPrefs.GetInt("luatChoi") == 1)
                 soLa = 36;
 
-            List<int> arrResult = new List<int>();
+            List<int> boBai = new List<int>();
             for (int i = 0; i < soLa; i++)
             {
-                arrResult.Add(i);
+                boBai.Add(i);
             }
 
             // Each position swaps with a random position at or after it, so every order has the
@@ -172,11 +172,11 @@ namespace Lieng
             for (int i = 0; i < soLa; i++)
             {
                 int rand = UnityEngine.Random.Range(i, soLa);
-                int tempGiaTri = arrResult[i];
-                arrResult[i] = arrResult[rand];
-                arrResult[rand] = tempGiaTri;
+                int tempGiaTri = boBai[i];
+                boBai[i] = boBai[rand];
+                boBai[rand] = tempGiaTri;
             }
-            return arrResult;
+            return boBai;
         }
 
         public virtual IEnumerator DanhBai()
