@@ -37,8 +37,7 @@ namespace Lieng.NgonNgu
             get
             {
                 // Builds a fresh instance only if the field is null. With the eager initializer
-                // above, and ResetNgonNgu always assigning a new object, this branch never runs in
-                // the shown code.
+                // above, and ResetNgonNgu always assigning a new object, this branch never runs.
                 if (_ngonNgu != null)
                 {
                     return _ngonNgu;
