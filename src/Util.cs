@@ -191,32 +191,32 @@ public class Util : ScriptableObject
     /// Returns null when the file is missing. LoadImage resizes the 128x128 placeholder to the
     /// image's real size.
     /// </summary>
-    public static Texture2D LoadSpriteFromFile(string path, string fileName)
+    public static Texture2D LoadTextureFromFile(string path, string fileName)
     {
-        Texture2D sprite = null;
+        Texture2D texture = null;
 
         var pathFile = Path.Combine(path, fileName);
 
         if (File.Exists(pathFile))
         {
             var fileData = File.ReadAllBytes(pathFile);
-            sprite = new Texture2D(128, 128);
-            ImageConversion.LoadImage(sprite, fileData); //..this will auto-resize the texture dimensions.
+            texture = new Texture2D(128, 128);
+            ImageConversion.LoadImage(texture, fileData); //..this will auto-resize the texture dimensions.
         }
 
-        return sprite;
+        return texture;
     }
 
     public static Sprite LoadAvatarSprite(string pathCache, string fileName)
     {
         
-        var sp = LoadSpriteFromFile(pathCache, fileName);
+        var texture = LoadTextureFromFile(pathCache, fileName);
 
         // A missing file falls back to the bundled placeholder avatar.
-        if (sp == null) return Resources.Load<Sprite>("Sprites/Avatar/NoneAvatar");
+        if (texture == null) return Resources.Load<Sprite>("Sprites/Avatar/NoneAvatar");
 
         // The sprite rect is fixed at 128x128, so the loaded image must be at least that size.
-        return Sprite.Create(sp,
+        return Sprite.Create(texture,
                     new Rect(0, 0, 128, 128),
                     new Vector2(0, 0));
 
@@ -231,8 +231,8 @@ public class Util : ScriptableObject
 
         var encodedPngData = ImageConversion.EncodeToPNG(texture);
         var stream = File.Open(Path.Combine(path, fileName), FileMode.Create);
-        var saveTextureToFile = new BinaryWriter(stream);
-        saveTextureToFile.Write(encodedPngData);
+        var writer = new BinaryWriter(stream);
+        writer.Write(encodedPngData);
         stream.Close();
    }
 
@@ -254,10 +254,10 @@ public class Util : ScriptableObject
        }
 
        var dirInfo = new DirectoryInfo(pathFolder);
-       var info = dirInfo.GetFiles();
-       for(int i = 0; i < info.Length; i++)
+       var files = dirInfo.GetFiles();
+       for(int i = 0; i < files.Length; i++)
        {
-           info[i].Delete();
+           files[i].Delete();
        }
    }
 
@@ -269,10 +269,10 @@ public class Util : ScriptableObject
        }
 
        var dirInfo = new DirectoryInfo(pathFolder);
-       var info = dirInfo.GetFiles("*.png");
-       for(int i = 0; i < info.Length; i++)
+       var files = dirInfo.GetFiles("*.png");
+       for(int i = 0; i < files.Length; i++)
        {
-           info[i].Delete();
+           files[i].Delete();
        }
    }
 
