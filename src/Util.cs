@@ -76,19 +76,19 @@ public class Util : ScriptableObject
         for (var i = 0; i < _thongSoVanBai.SoNguoiChoi; i++)
         {
             rnd[i] = UnityEngine.Random.Range(_thongSoVanBai.Level * 9, (_thongSoVanBai.Level + 1) * 9);
-            var _respawn = true;
+            var unique = true;
             do
             {
-                _respawn = true;
+                unique = true;
                 for (var j = 0; j < i; j++)
                 {
                     if (rnd[i] == rnd[j])
                     {
                         rnd[i] = UnityEngine.Random.Range(_thongSoVanBai.Level * 9, (_thongSoVanBai.Level + 1) * 9);
-                        _respawn = false;
+                        unique = false;
                     }
                 }
-            } while (!_respawn);
+            } while (!unique);
         }
 
         for (var i = 0; i < _thongSoVanBai.SoNguoiChoi; i++)
@@ -120,26 +120,26 @@ public class Util : ScriptableObject
     public static ThongTinNguoiChoi RandomNguoiChoiMoi(int indexP, List<ThongTinNguoiChoi> _playerInfos, int level)
     {
         var rnd = UnityEngine.Random.Range((level) * 9, (level + 1) * 9);
-        var _respawn = true;
+        var unique = true;
         do
         {
-            _respawn = true;
+            unique = true;
             for (var i = 0; i < _playerInfos.Count; i++)
             {
                 if (rnd == _playerInfos[i].IdAvt)
                 {
                     rnd = UnityEngine.Random.Range(level * 9, (level + 1) * 9);
-                    _respawn = false;
+                    unique = false;
                 }
             }
-        } while (!_respawn);
+        } while (!unique);
 
         if(rnd >= names.Length){
             rnd = UnityEngine.Random.Range(names.Length - 9, names.Length);
         }
         
-        var playerInfos = new ThongTinNguoiChoi(LevelManager.RandomMoneyAtLevel(level), names[rnd], rnd);
-        return playerInfos;
+        var playerInfo = new ThongTinNguoiChoi(LevelManager.RandomMoneyAtLevel(level), names[rnd], rnd);
+        return playerInfo;
     }
 
     /// <summary>
