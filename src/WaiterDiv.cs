@@ -21,12 +21,12 @@ public class WaiterDiv : MonoBehaviour
 
     private ThongSoVanBai _thongSoVanBai;
 
-    bool flag = false;
+    bool swipeFromDeck = false;
     int count = 0;
     int numTurn = 0;
     int turn = 0;
-    Vector2[] vectorP = new Vector2[4];
-    GameObject[] temp = new GameObject[5];
+    Vector2[] seatDirections = new Vector2[4];
+    GameObject[] dealtCards = new GameObject[5];
     float angle = 180;
     Vector2 pos1 = Vector2.zero,
             pos2 = Vector2.zero,
@@ -43,11 +43,11 @@ public class WaiterDiv : MonoBehaviour
         _thongSoVanBai = new ThongSoVanBai(4);
         NotiBoard.Instance.FadeText(LeanLocalization.GetTranslationText("DEALER_GUIDE") + " " + _parameter.DealerSalary.ToString("N0", Const.CultureXu) + " Chip");
         // Swipe direction expected for each of the four seats, in turn order.
-        vectorP[0] = new Vector2(-1, -1);
-        vectorP[1] = new Vector2(1, 0);
-        vectorP[2] = new Vector2(0, 1);
-        vectorP[3] = new Vector2(-1, 0);
-        flag = false;
+        seatDirections[0] = new Vector2(-1, -1);
+        seatDirections[1] = new Vector2(1, 0);
+        seatDirections[2] = new Vector2(0, 1);
+        seatDirections[3] = new Vector2(-1, 0);
+        swipeFromDeck = false;
         destroyCard();
         count = 0;
         turn = 0;
@@ -98,7 +98,7 @@ public class WaiterDiv : MonoBehaviour
             EventSystem.current.RaycastAll(pointerData, results);
             foreach (RaycastResult result in results) {
                 if (result.gameObject == backMiddle) {
-                    flag = true;
+                    swipeFromDeck = true;
                     break;
                 }
             }
@@ -106,28 +106,28 @@ public class WaiterDiv : MonoBehaviour
 
         if (Input.GetMouseButtonUp(0)) {
             pos2 = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-            if (flag) {
+            if (swipeFromDeck) {
                 deltaPos = new Vector2(pos2.x - pos1.x, pos2.y - pos1.y);
                 if (deltaPos != Vector2.zero) {
                     // A zero-length swipe keeps the previous angle, which is 180 after every dealt
                     // card and so rejected.
-                    angle = Vector2.Angle (vectorP[turn], deltaPos);
+                    angle = Vector2.Angle (seatDirections[turn], deltaPos);
                 }
 
                 // Vector2.Angle is never negative; this accepts swipes within 30 degrees of the
                 // seat.
                 if (angle > -30 && angle < 30) {
                     //Phat bai
-                    temp[count] = Instantiate(card.gameObject, handAnimation.transform.parent, true);
-                    temp[count].transform.SetAsLastSibling();
-                    temp[count].SetActive(true);
+                    dealtCards[count] = Instantiate(card.gameObject, handAnimation.transform.parent, true);
+                    dealtCards[count].transform.SetAsLastSibling();
+                    dealtCards[count].SetActive(true);
 
-                    iTween.MoveTo (temp[count], backCards[turn].transform.position, Const.ThoiGianPhatBai);
+                    iTween.MoveTo (dealtCards[count], backCards[turn].transform.position, Const.ThoiGianPhatBai);
                     Singleton<Audio>.Instance.PlaySoundDiv();
                     // Only five card slots: from the fifth card on, the newest fills the last slot
                     // and destroys itself after the move.
                     if (count >= 4) {
-                        Destroy(temp[count], Const.ThoiGianPhatBai + 0.2f);
+                        Destroy(dealtCards[count], Const.ThoiGianPhatBai + 0.2f);
                     } else {
                         count++;
                     }
@@ -147,7 +147,7 @@ public class WaiterDiv : MonoBehaviour
                     angle = 180;
                 }
             }
-            flag = false;			
+            swipeFromDeck = false;			
 		}
 	}
 
@@ -191,8 +191,8 @@ public class WaiterDiv : MonoBehaviour
     //huy card sau khi chia vao bai
     public void destroyCard() {
         for (int i = 0; i < count; i++) {
-            if (temp[i] != null)
-                Destroy(temp[i]);
+            if (dealtCards[i] != null)
+                Destroy(dealtCards[i]);
         }
     }
 }
