@@ -56,22 +56,22 @@ public class SelectAvatarManager : MonoBehaviour {
         }
     }
 
-    public void SetAvatar(GameObject avatarElement) {
+    public void SetAvatar(GameObject element) {
         // Clicking the already chosen avatar does nothing; the avatarChoosen check lets the first
         // click on the initial element still select it.
-        if (lastAvatarElement == avatarElement && avatarChoosen != null) {
+        if (lastAvatarElement == element && avatarChoosen != null) {
             return;
         }
 
-        avatarChoosen = avatarElement.GetComponent<Image>().sprite;
+        avatarChoosen = element.GetComponent<Image>().sprite;
         // The chosen avatar is dimmed to alpha 150 and the previous one restored to full opacity.
-        avatarElement.GetComponent<Image>().color = new Color32(255, 255, 255, 150);
-        if (lastAvatarElement != avatarElement) {
+        element.GetComponent<Image>().color = new Color32(255, 255, 255, 150);
+        if (lastAvatarElement != element) {
             lastAvatarElement.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
         }
-        lastAvatarElement = avatarElement;
+        lastAvatarElement = element;
 
-        borderAvatarElement.transform.localPosition = avatarElement.transform.localPosition;
+        borderAvatarElement.transform.localPosition = element.transform.localPosition;
         // Moving the border to last sibling draws it above all avatar elements.
         borderAvatarElement.transform.SetAsLastSibling();
         borderAvatarElement.SetActive(true);
