@@ -22,16 +22,16 @@ public class PlayerAvatars : MonoBehaviour
     /// players, or fewer seat objects, throws IndexOutOfRangeException. Seats past the list are
     /// hidden but are never shown again here.
     /// </summary>
-    public void SetupPlayerAvatar(List<ThongTinNguoiChoi> t)
+    public void SetupPlayerAvatar(List<ThongTinNguoiChoi> players)
     {
-        for (int i = 0; i < t.Count; i++)
+        for (int i = 0; i < players.Count; i++)
         {
             // IdAvt must be a valid index into the avatar sprites.
-            AvatarImages[i].sprite = _avatarsSprites[t[i].IdAvt];
-            NameTexts[i].text = t[i].Ten;
-            XuTexts[i].text = Util.MoneyToString(t[i].SoXu);
+            AvatarImages[i].sprite = _avatarsSprites[players[i].IdAvt];
+            NameTexts[i].text = players[i].Ten;
+            XuTexts[i].text = Util.MoneyToString(players[i].SoXu);
         }
-        for (int i = t.Count; i < 4; i++)
+        for (int i = players.Count; i < 4; i++)
         {
             PlayerObjs[i].SetActive(false);
         }
