@@ -28,11 +28,11 @@ public class FirstRun : MonoBehaviour {
             PlayerPrefs.Save();
         } else {
             try {
-                Version version1 = new Version(Application.version);
+                Version installedVersion = new Version(Application.version);
                 // The stored key here is nowVersionAndroid, not nowVersion; an empty or malformed
                 // value throws in the Version constructor and falls into the catch, which still
                 // grants the gift.
-                Version version2 = new Version(PlayerPrefs.GetString("nowVersionAndroid"));
+                Version storedVersion = new Version(PlayerPrefs.GetString("nowVersionAndroid"));
                 Debug.Log(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("SoVanDaChoi") + "-" + PlayerPrefs.GetInt("soVanUpdate") + "-" + Switcher.Get("cancelUpdate"));
                 string mess = PlayerPrefs.GetString("newFeatures");
                 if (!string.IsNullOrEmpty(mess)) {
@@ -40,7 +40,7 @@ public class FirstRun : MonoBehaviour {
                 }
                 // CompareTo returns -1 only when the installed version is older than the stored
                 // one, so equal or newer versions go straight to the gift.
-                if (version1.CompareTo(version2) == -1) {
+                if (installedVersion.CompareTo(storedVersion) == -1) {
                     // The prompt shows when the player never declined, or when the played-game
                     // count has passed the threshold set by the decline button.
                     if (!Switcher.Get("cancelUpdate") || CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("SoVanDaChoi") > (PlayerPrefs.GetInt("soVanUpdate"))) {
