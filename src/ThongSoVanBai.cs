@@ -19,9 +19,9 @@ public class ThongSoVanBai
         _level = LevelManager.MoneyToLevel(ObscuredPrefs.GetLong("playerXu"));
     }
 
-    public ThongSoVanBai(int snc)
+    public ThongSoVanBai(int soNguoiChoi)
     {
-        _soNguoiChoi = snc;
+        _soNguoiChoi = soNguoiChoi;
         _soTienCuoc = (ObscuredLong)ObscuredPrefs.GetLong("moneyBet");
         _level = (ObscuredInt)LevelManager.MoneyToLevel(ObscuredPrefs.GetLong("playerXu"));
     }
