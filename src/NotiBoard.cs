@@ -321,11 +321,11 @@ public class NotiBoard : MonoBehaviour
     /// <summary>
     /// Lets a message drop itself from the list when it ends; an unknown object is ignored.
     /// </summary>
-    public void RemoveFadeText(GameObject g)
+    public void RemoveFadeText(GameObject txtObj)
     {
-        if(_fadeTextList.Contains(g))
+        if(_fadeTextList.Contains(txtObj))
         {
-            _fadeTextList.Remove(g);
+            _fadeTextList.Remove(txtObj);
         }
     }
 
