@@ -55,8 +55,8 @@ public class LeaderManager : MonoBehaviour {
 				rankObject[i][j-1].SetActive(false);
 			}
 			for(int j = 4; j <= 101; j++){
-				GameObject temp = Resources.Load<GameObject>("Prefab/Rank");
-				rankObject[i][j-1] = Instantiate(temp);
+				GameObject rankPrefab = Resources.Load<GameObject>("Prefab/Rank");
+				rankObject[i][j-1] = Instantiate(rankPrefab);
 				rankObject[i][j-1].transform.SetParent(contentGrid[i].transform, false);
 				rankObject[i][j-1].SetActive(false);
 			}
@@ -76,8 +76,8 @@ public class LeaderManager : MonoBehaviour {
 
 		string name = typeLeader.ToString();
 		//Lay so nguoi trong Rank trong Memory
-		int num = PlayerPrefs.GetInt("leaders" + name + "Count");
-		if(num > 0){
+		int count = PlayerPrefs.GetInt("leaders" + name + "Count");
+		if(count > 0){
 			contentGrid[index].SetActive(true);
 		}
 		//Neu la MyRank thi hien thi Range
@@ -90,7 +90,7 @@ public class LeaderManager : MonoBehaviour {
 			myRankRange.text = "(" + head + "-" + tail + ")";
 		}
 		string myId = PlayerPrefs.GetString ("myId");
-		for (int i = 1; i <= num; i++) {
+		for (int i = 1; i <= count; i++) {
 			leaders [index] [i] = new LeaderBoard ();
 			leaders [index] [i].MyObject = rankObject [index] [i - 1];
 			leaders [index] [i].MyObject.SetActive (true);
@@ -101,13 +101,13 @@ public class LeaderManager : MonoBehaviour {
 			if (value == string.Empty) {
 				break;
 			}
-			string[] aList = value.Split (new char[]{ ':' });
+			string[] parts = value.Split (new char[]{ ':' });
 			// Display names containing ':' split into extra parts; only the first four are read.
-			if (aList != null && aList.Length >= 4) {
-				leaders [index] [i].AvatarID = System.Convert.ToInt16 (aList [0]);
-				leaders [index] [i].PlayerXu = (long)System.Convert.ToDouble (aList [1]);
-				leaders [index] [i].DisplayName = aList [2];
-				leaders [index] [i].UserId = aList [3];
+			if (parts != null && parts.Length >= 4) {
+				leaders [index] [i].AvatarID = System.Convert.ToInt16 (parts [0]);
+				leaders [index] [i].PlayerXu = (long)System.Convert.ToDouble (parts [1]);
+				leaders [index] [i].DisplayName = parts [2];
+				leaders [index] [i].UserId = parts [3];
 			}
             leaders[index][i].Avatar = AvatarSetting.GetSprite(leaders[index][i].AvatarID);    
 
@@ -129,7 +129,7 @@ public class LeaderManager : MonoBehaviour {
 				} else if (i >= 98) {
 					_valueToMyRank [index] = 1.001f;
 				} else {
-				    _valueToMyRank [index] = ((float)(i -1))/num;
+				    _valueToMyRank [index] = ((float)(i -1))/count;
 				}
 			}
 		}
