@@ -81,7 +81,7 @@ public class LeaderManager : MonoBehaviour {
 			contentGrid[index].SetActive(true);
 		}
 		//Neu la MyRank thi hien thi Range
-		if ((int)typeLeader == 0) {
+		if (typeLeader == TypeLeader.MyRank) {
 			// If either key is missing or unparsable, TryParse leaves 0, so the range can read
 			// "(0-0)".
 			long head = 0, tail = 100;
@@ -248,7 +248,7 @@ public class LeaderManager : MonoBehaviour {
             val = val + ":" + playerLeader.Value.UserId;
             PlayerPrefs.SetString(name+key, val);
         }
-        if ((int)typeLeader == 0)
+        if (typeLeader == TypeLeader.MyRank)
         {
             // Head is shown one less than the lowest rank, matching what LoadFirst reads back.
             myRankRange.text = "(" + (head - 1) + "-" + (tail) + ")";
