@@ -292,11 +292,11 @@ public class LeaderManager : MonoBehaviour {
     /// </summary>
     public void MoveScroll2MyRank(int type) {
         if (type == 0) {
-            imageTabMyRank.color = new Color32(255, 81, 84, 255);
+            imageTabMyRank.color = Const.MauDoXepHang;
             imageTabTopRank.color = new Color32(255, 255, 255, 100);
         } else {
             imageTabMyRank.color = new Color32(255, 255, 255, 100);
-            imageTabTopRank.color = new Color32(255, 81, 84, 255);
+            imageTabTopRank.color = Const.MauDoXepHang;
         }
         MoveScroll2MyRank();
     }
