@@ -159,9 +159,9 @@ public class LeaderBoard
             case "rank":
                // Some row prefabs have no MyRank child, so it is null-checked; the other labels
                // are assumed present.
-               var tmp = MyObject.transform.Find("MyRank");
-                if(tmp != null)
-                    tmp.GetComponent<Text>().text = _rank.ToString();
+               var rankLabel = MyObject.transform.Find("MyRank");
+                if(rankLabel != null)
+                    rankLabel.GetComponent<Text>().text = _rank.ToString();
                 break;
             case "avatar":
                MyObject.transform.Find("Avatar").GetComponent<Image>().sprite = Avatar;
