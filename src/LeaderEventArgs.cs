@@ -11,10 +11,10 @@ public class LeaderEventArgs : EventArgs
 
     public TypeLeader LeaderType { get; set; }
 
-    public LeaderEventArgs(long rank ,string type, TypeLeader leaderType)
+    public LeaderEventArgs(long rank ,string changeType, TypeLeader leaderType)
     {
         this.Rank = rank;
-        this.ChangeType = type;
+        this.ChangeType = changeType;
         this.LeaderType = leaderType;
     }
 }
