@@ -447,7 +447,7 @@ public class GameSparksManager : Singleton<GameSparksManager>
                 }
                 else
                 {
-                    GS.GameSparksAuthenticated = (string authetication) =>
+                    GS.GameSparksAuthenticated = (string authentication) =>
                     {
                         if (GS.Authenticated)
                         {
@@ -508,7 +508,7 @@ public class GameSparksManager : Singleton<GameSparksManager>
                 else
                 {
 
-                    GS.GameSparksAuthenticated = (string authetication) =>
+                    GS.GameSparksAuthenticated = (string authentication) =>
                     {
                         if (GS.Authenticated)
                         {
