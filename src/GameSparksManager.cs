@@ -466,18 +466,18 @@ public class GameSparksManager : Singleton<GameSparksManager>
                         {
                             if (!response.HasErrors)
                             {
-                                int pos = 0; int maxpos = 0;
+                                int pos = 0; int entryCount = 0;
                                 foreach (var data in response.Data)
                                 {
                                     if (data.UserId == myId)
                                     {
                                         pos = (int)data.Rank;
                                     }
-                                    maxpos++;
+                                    entryCount++;
                                 }
 
                                 int min = (pos - 1) / 100 * 100 + 1;
-                                int max = min + (maxpos <= 99 ? maxpos : 99);
+                                int max = min + (entryCount <= 99 ? entryCount : 99);
 
                                 SortedDictionary<int, LeaderBoard> dsRank = new SortedDictionary<int, LeaderBoard>();
                                 foreach (var data in response.Data)
