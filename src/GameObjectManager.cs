@@ -98,17 +98,16 @@ public class GameObjectManager : MonoBehaviour
 	/// </summary>
 	private void LoadBoBai()
 	{
-		var original = Resources.Load<GameObject>("LaBai");
-		var array = Resources.LoadAll<Sprite>("Cards");
-		foreach (var spritePath in array)
+		var cardPrefab = Resources.Load<GameObject>("LaBai");
+		foreach (var sprite in Resources.LoadAll<Sprite>("Cards"))
 		{
-			var item = Instantiate(original, _mainCanvas.transform);
-			item.transform.localScale = Vector3.one * Const.ScaleSizeLaBai;
-			item.transform.localPosition = _boBaiMiddle.transform.localPosition;
-			item.transform.GetComponent<Image>().sprite = spritePath;
+			var card = Instantiate(cardPrefab, _mainCanvas.transform);
+			card.transform.localScale = Vector3.one * Const.ScaleSizeLaBai;
+			card.transform.localPosition = _boBaiMiddle.transform.localPosition;
+			card.transform.GetComponent<Image>().sprite = sprite;
 			// Keeps every card behind the rest of the canvas until it is dealt and raised.
-			item.transform.SetAsFirstSibling();
-			_boBaiObj.Add(item);
+			card.transform.SetAsFirstSibling();
+			_boBaiObj.Add(card);
 		}
 	}
 
