@@ -117,16 +117,15 @@ public class GameObjectManager : MonoBehaviour
 	/// </summary>
 	private void KhoiTaoBien()
 	{
-		var num = 0;
-		var array = _players;
-		foreach (var _ in array)
+		var seat = 0;
+		foreach (var _ in _players)
 		{
-			_borderAvatars[num].SetActive(false);
-			_dsBaiDaDanh[num] = new List<GameObject>();
-			_dsBaiDaAn[num] = new List<GameObject>();
+			_borderAvatars[seat].SetActive(false);
+			_dsBaiDaDanh[seat] = new List<GameObject>();
+			_dsBaiDaAn[seat] = new List<GameObject>();
 			// Reassigned on every pass; one empty list remains once the loop ends.
 			_baiDaChon = new List<GameObject>();
-			num++;
+			seat++;
 		}
 		_isKetThuc = false;
 		_xuSlider.GetComponent<Slider>().value = 0f;
@@ -152,11 +151,11 @@ public class GameObjectManager : MonoBehaviour
 	/// </summary>
 	private void TimObject()
 	{
-		var num = 0;
-		var gameObject = PlayersContent[(int) _context.GetThongSoVanBai.SoNguoiChoi - 1];
+		var seat = 0;
+		var layout = PlayersContent[(int) _context.GetThongSoVanBai.SoNguoiChoi - 1];
 		_players = new GameObject[(int) _context.GetThongSoVanBai.SoNguoiChoi];
-		for (num = 0; num < (int) _context.GetThongSoVanBai.SoNguoiChoi; num++)
-			_players[num] = gameObject.transform.Find("Player" + (num + 1)).gameObject;
+		for (seat = 0; seat < (int) _context.GetThongSoVanBai.SoNguoiChoi; seat++)
+			_players[seat] = layout.transform.Find("Player" + (seat + 1)).gameObject;
 		_backCards = new GameObject[_players.Length];
 		_avatars = new GameObject[_players.Length];
 		_chipSprites = new Sprite[_players.Length];
@@ -165,25 +164,24 @@ public class GameObjectManager : MonoBehaviour
 		_xuTexts = new Text[_players.Length];
 		_chats = new GameObject[_players.Length];
 		_borderAvatars = new GameObject[_players.Length];
-		num = 0;
-		var array = _players;
-		foreach (var obj in array)
+		seat = 0;
+		foreach (var player in _players)
 		{
-			_backCards[num] = obj.transform.Find("BackCard").gameObject;
+			_backCards[seat] = player.transform.Find("BackCard").gameObject;
 			// Back-card markers are enlarged to 1.2 on every seat.
-			_backCards[num].transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
-			var gameObject2 = obj.transform.Find("Avatar").gameObject;
-			gameObject2.GetComponent<Image>().sprite = RandomAvatarBackground;
+			_backCards[seat].transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
+			var avatar = player.transform.Find("Avatar").gameObject;
+			avatar.GetComponent<Image>().sprite = RandomAvatarBackground;
 			// The random chip sprite is applied to the avatar and also stored per seat.
-			_chipSprites[num] = gameObject2.GetComponent<Image>().sprite;
-			_avatars[num] = gameObject2.transform.Find("Body").gameObject;
-			_nameTexts[num] = obj.transform.Find("TenText").GetComponent<Text>();
-			_xuTexts[num] = obj.transform.Find("ChipText").GetComponent<Text>();
-			_emotionImages[num] = gameObject2.transform.Find("Emotion").GetComponent<Image>();
-			_chats[num] = obj.transform.Find("Chat").gameObject;
-			_chats[num].SetActive(false);
-			_borderAvatars[num] = gameObject2.transform.Find("Border").gameObject;
-			num++;
+			_chipSprites[seat] = avatar.GetComponent<Image>().sprite;
+			_avatars[seat] = avatar.transform.Find("Body").gameObject;
+			_nameTexts[seat] = player.transform.Find("TenText").GetComponent<Text>();
+			_xuTexts[seat] = player.transform.Find("ChipText").GetComponent<Text>();
+			_emotionImages[seat] = avatar.transform.Find("Emotion").GetComponent<Image>();
+			_chats[seat] = player.transform.Find("Chat").gameObject;
+			_chats[seat].SetActive(false);
+			_borderAvatars[seat] = avatar.transform.Find("Border").gameObject;
+			seat++;
 		}
 		preFlareLose = Resources.Load<GameObject>("Particles/FlareLose");
 		preTextDec = Resources.Load<GameObject>("Texts/MoneyDecrease");
@@ -191,12 +189,11 @@ public class GameObjectManager : MonoBehaviour
 		preTextInc = Resources.Load<GameObject>("Texts/MoneyIncrease");
 		preFlyingCoin = Resources.Load<GameObject>("Prefab/FlyingCoin");
 		// Hides every layout, then shows only the chosen one.
-		array = PlayersContent;
-		for (var j = 0; j < array.Length; j++)
+		for (var j = 0; j < PlayersContent.Length; j++)
 		{
-			array[j].SetActive(false);
+			PlayersContent[j].SetActive(false);
 		}
-		gameObject.SetActive(true);
+		layout.SetActive(true);
 	}
 
 	public void SetMatchState(MatchState matchState)
