@@ -228,14 +228,14 @@ public class GameObjectManager : MonoBehaviour
 		}
 		for (var i = 0; i < danhSachBai.Count; i++)
 		{
-			var num = danhSachBai[i];
-			_boBaiObj[num].transform.SetParent(_players[indexP].transform);
-			_boBaiObj[num].transform.SetAsFirstSibling();
+			var laBai = danhSachBai[i];
+			_boBaiObj[laBai].transform.SetParent(_players[indexP].transform);
+			_boBaiObj[laBai].transform.SetAsFirstSibling();
 			// _matBaiVoHinh is a hidden anchor. It is moved to the target spot so its world
 			// position can be read.
 			_matBaiVoHinh.transform.SetParent(_players[indexP].transform);
 			_matBaiVoHinh.transform.localPosition = _backCards[indexP].transform.localPosition;
-			_boBaiObj[num].transform.position = _matBaiVoHinh.transform.position;
+			_boBaiObj[laBai].transform.position = _matBaiVoHinh.transform.position;
 		}
 	}
 
@@ -327,18 +327,18 @@ public class GameObjectManager : MonoBehaviour
 		for (var indexP = 0; indexP < _players.Length; indexP++)
 		{
 			var translate = Vector3.zero;
-			var i = danhSachBai[j];
+			var laBai = danhSachBai[j];
 			if (indexP == 0)
 			{
 				// Seat 0 cards are fanned to the right, starting 20 units from the back-card spot
 				// and spaced by card width times HienThiBai_X.
 				translate = new Vector3(20f + j * size.x * Const.HienThiBai_X, 0f, 0f);
-				_boBaiObj[i].transform.SetParent(_players[indexP].transform);
-				_boBaiObj[i].transform.localScale = Vector2.one * Const.ScaleSizeLaBai;
-				_boBaiObj[i].transform.SetAsLastSibling();
+				_boBaiObj[laBai].transform.SetParent(_players[indexP].transform);
+				_boBaiObj[laBai].transform.localScale = Vector2.one * Const.ScaleSizeLaBai;
+				_boBaiObj[laBai].transform.SetAsLastSibling();
 				_matBaiVoHinh.transform.SetParent(_players[indexP].transform);
 				_matBaiVoHinh.transform.localPosition = _backCards[indexP].transform.localPosition + translate;
-				iTween.MoveTo(_boBaiObj[i], _matBaiVoHinh.transform.position, Const.ThoiGianPhatBai);
+				iTween.MoveTo(_boBaiObj[laBai], _matBaiVoHinh.transform.position, Const.ThoiGianPhatBai);
 				_soBaiConLai -= 1;
 				RefreshSoBaiConLai();
 			}
@@ -376,22 +376,22 @@ public class GameObjectManager : MonoBehaviour
 			else
 				translate = new Vector3(0f, -size.y * danhSachBai.Count / 3f + (danhSachBai.Count - i) * size.y / 1.5f,
 					0f);
-			var num = danhSachBai[i];
-			_boBaiObj[num].transform.SetParent(_players[indexP].transform);
-			_boBaiObj[num].GetComponent<Image>().color = Const.BoiDenLaBai_Nhat;
+			var laBai = danhSachBai[i];
+			_boBaiObj[laBai].transform.SetParent(_players[indexP].transform);
+			_boBaiObj[laBai].GetComponent<Image>().color = Const.BoiDenLaBai_Nhat;
 			if (indexP == 0)
 			{
 				if (!_isKetThuc)
-					_boBaiObj[num].GetComponentInChildren<Image>().color = Color.white;
+					_boBaiObj[laBai].GetComponentInChildren<Image>().color = Color.white;
 				// Cleared once per card for seat 0; the effect is a single clear.
 				_baiDaChon.Clear();
 			}
 
-			_boBaiObj[num].transform.localScale = Vector2.one * Const.ScaleSizeLaBai;
-			_boBaiObj[num].transform.SetAsLastSibling();
+			_boBaiObj[laBai].transform.localScale = Vector2.one * Const.ScaleSizeLaBai;
+			_boBaiObj[laBai].transform.SetAsLastSibling();
 			_matBaiVoHinh.transform.SetParent(_players[indexP].transform);
 			_matBaiVoHinh.transform.localPosition = _backCards[indexP].transform.localPosition + translate;
-			iTween.MoveTo(_boBaiObj[num], _matBaiVoHinh.transform.position, Const.ThoiGianPhatBai);
+			iTween.MoveTo(_boBaiObj[laBai], _matBaiVoHinh.transform.position, Const.ThoiGianPhatBai);
 		}
 
 		_backCards[indexP].SetActive(false);
@@ -532,36 +532,36 @@ public class GameObjectManager : MonoBehaviour
 	/// </summary>
 	public void DanhBai(int indexP, HitCard h)
 	{
-		var num = 0f;
-		var num2 = 0f;
+		var offsetX = 0f;
+		var offsetY = 0f;
 		for (var i = 0; i < 3; i++)
 		{
-			var num3 = -1;
+			var laBai = -1;
 			switch (i)
 			{
 			case 0:
-				num3 = (int) h.ListCard.x;
+				laBai = (int) h.ListCard.x;
 				break;
 			case 1:
-				num3 = (int) h.ListCard.y;
+				laBai = (int) h.ListCard.y;
 				break;
 			case 2:
-				num3 = (int) h.ListCard.z;
+				laBai = (int) h.ListCard.z;
 				break;
 			}
 
-			_boBaiObj[num3].GetComponentInChildren<Image>().color = Color.white;
-			_boBaiObj[num3].transform.SetParent(GameObject.Find("Canvas/Cards").transform, true);
-			_boBaiObj[num3].transform.localScale = Vector2.one * Const.ScaleSizeLaBai_DaDanh;
-			_boBaiObj[num3].transform.position = _backCards[indexP].transform.position;
-			_boBaiObj[num3].GetComponent<Button>().onClick.RemoveAllListeners();
-			_boBaiObj[num3].transform.SetAsLastSibling();
-			var position = _boBaiMiddle.transform.position - _boBaiObj[num3].transform.position;
+			_boBaiObj[laBai].GetComponentInChildren<Image>().color = Color.white;
+			_boBaiObj[laBai].transform.SetParent(GameObject.Find("Canvas/Cards").transform, true);
+			_boBaiObj[laBai].transform.localScale = Vector2.one * Const.ScaleSizeLaBai_DaDanh;
+			_boBaiObj[laBai].transform.position = _backCards[indexP].transform.position;
+			_boBaiObj[laBai].GetComponent<Button>().onClick.RemoveAllListeners();
+			_boBaiObj[laBai].transform.SetAsLastSibling();
+			var position = _boBaiMiddle.transform.position - _boBaiObj[laBai].transform.position;
 			var translate = new Vector3(position.x / 5f, position.y / 2.1f, 0);
-			var translate2 = new Vector3(size.x * ((i - 1) * 0.7f) / s.pixelsPerUnit + num, num2, 0f);
-			iTween.MoveTo(_boBaiObj[num3], _backCards[indexP].transform.position + translate + translate2,
+			var translate2 = new Vector3(size.x * ((i - 1) * 0.7f) / s.pixelsPerUnit + offsetX, offsetY, 0f);
+			iTween.MoveTo(_boBaiObj[laBai], _backCards[indexP].transform.position + translate + translate2,
 				Const.ThoiGianPhatBai);
-			_dsBaiDaDanh[indexP].Add(_boBaiObj[num3]);
+			_dsBaiDaDanh[indexP].Add(_boBaiObj[laBai]);
 		}
 
 		_backCards[indexP].SetActive(false);
