@@ -257,13 +257,13 @@ public class GameObjectManager : MonoBehaviour
 	/// </summary>
 	private void ResetMucCuoc()
 	{
-		var component = _xuSlider.GetComponent<Slider>();
-		var num = Mathf.Min(ObscuredPrefs.GetLong("playerXu"), _context.GetThongSoVanBai.SoTienCuoc * (int) Const.Max_AllIn);
-		component.maxValue = (int) ((num - (float) EnviromentReal.CurrentCuoc) / _context.GetThongSoVanBai.SoTienCuoc);
-		if (component.maxValue != 0f && component.maxValue * _context.GetThongSoVanBai.SoTienCuoc < num - (float) EnviromentReal.CurrentCuoc)
-			component.maxValue += 1f;
-		component.maxValue = System.Math.Max(component.maxValue, 0f);
-		component.maxValue = System.Math.Min(component.maxValue, (int) Const.Max_AllIn);
+		var slider = _xuSlider.GetComponent<Slider>();
+		var cap = Mathf.Min(ObscuredPrefs.GetLong("playerXu"), _context.GetThongSoVanBai.SoTienCuoc * (int) Const.Max_AllIn);
+		slider.maxValue = (int) ((cap - (float) EnviromentReal.CurrentCuoc) / _context.GetThongSoVanBai.SoTienCuoc);
+		if (slider.maxValue != 0f && slider.maxValue * _context.GetThongSoVanBai.SoTienCuoc < cap - (float) EnviromentReal.CurrentCuoc)
+			slider.maxValue += 1f;
+		slider.maxValue = System.Math.Max(slider.maxValue, 0f);
+		slider.maxValue = System.Math.Min(slider.maxValue, (int) Const.Max_AllIn);
 		SliderXuCuocChange(0f);
 	}
 
@@ -273,13 +273,13 @@ public class GameObjectManager : MonoBehaviour
 	/// </summary>
 	public void ActionNguoiChoi(int type)
 	{
-		var component = _xuSlider.GetComponent<Slider>();
-		var num = (int) component.value;
+		var slider = _xuSlider.GetComponent<Slider>();
+		var units = (int) slider.value;
 		var playerXu = ObscuredPrefs.GetLong("playerXu");
-		if (type == 1 && num == (int) component.maxValue)
-			_context.NguoiChoiHanhDong(ActionHit.TAT_TAY, num * (long) _context.GetThongSoVanBai.SoTienCuoc);
+		if (type == 1 && units == (int) slider.maxValue)
+			_context.NguoiChoiHanhDong(ActionHit.TAT_TAY, units * (long) _context.GetThongSoVanBai.SoTienCuoc);
 		else
-			_context.NguoiChoiHanhDong((ActionHit) type, num * (long) _context.GetThongSoVanBai.SoTienCuoc);
+			_context.NguoiChoiHanhDong((ActionHit) type, units * (long) _context.GetThongSoVanBai.SoTienCuoc);
 	}
 
 	/// <summary>
@@ -289,16 +289,16 @@ public class GameObjectManager : MonoBehaviour
 	/// </summary>
 	public void SliderXuCuocChange(float value)
 	{
-		var component = _xuSlider.GetComponent<Slider>();
-		value = Mathf.Min(value, component.maxValue);
+		var slider = _xuSlider.GetComponent<Slider>();
+		value = Mathf.Min(value, slider.maxValue);
 		value = Mathf.Max(value, 0f);
-		component.value = value;
-		float num = (long) (value * _context.GetThongSoVanBai.SoTienCuoc) + (float) EnviromentReal.CurrentCuoc -
+		slider.value = value;
+		float amount = (long) (value * _context.GetThongSoVanBai.SoTienCuoc) + (float) EnviromentReal.CurrentCuoc -
 		          (long) EnviromentReal.SoTienCuoc();
 		var playerXu = ObscuredPrefs.GetLong("playerXu");
-		num = (long) Mathf.Min(num, playerXu);
-		_sliderXuCuocText.text = num.ToString();
-		if (num == playerXu || (int) value == (int) component.maxValue)
+		amount = (long) Mathf.Min(amount, playerXu);
+		_sliderXuCuocText.text = amount.ToString();
+		if (amount == playerXu || (int) value == (int) slider.maxValue)
 		{
 			_buttonTo.GetComponentInChildren<Text>().text = LeanLocalization.GetTranslationText("ALL_IN").ToUpper();
 			// In the all-in case the label is replaced by unit * (Max_AllIn + 1) minus the amount
@@ -306,7 +306,7 @@ public class GameObjectManager : MonoBehaviour
 			_sliderXuCuocText.text = (_context.GetThongSoVanBai.SoTienCuoc * ((int) Const.Max_AllIn + 1) -
 			                          (long) EnviromentReal.SoTienCuoc()).ToString();
 		}
-		else if (num == (float) EnviromentReal.CurrentCuoc - (long) EnviromentReal.SoTienCuoc())
+		else if (amount == (float) EnviromentReal.CurrentCuoc - (long) EnviromentReal.SoTienCuoc())
 		{
 			_buttonTo.GetComponentInChildren<Text>().text = LeanLocalization.GetTranslationText("CALL").ToUpper();
 		}
