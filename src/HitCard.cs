@@ -39,13 +39,13 @@ public class HitCard
         }
         // Otherwise each rank adds its number, capped at 10, and the total mod 10 is the score,
         // e.g. ranks 0,4,9 give 1+5+10=16, score 6.
-        int num = (int)vector.x / 4 + 1;
-        int num2 = (int)vector.y / 4 + 1;
-        int num3 = (int)vector.z / 4 + 1;
-        num = ((num > 10) ? 10 : num);
-        num2 = ((num2 > 10) ? 10 : num2);
-        num3 = ((num3 > 10) ? 10 : num3);
-        return (ObscuredInt)((num + num2 + num3) % 10);
+        int valueX = (int)vector.x / 4 + 1;
+        int valueY = (int)vector.y / 4 + 1;
+        int valueZ = (int)vector.z / 4 + 1;
+        valueX = ((valueX > 10) ? 10 : valueX);
+        valueY = ((valueY > 10) ? 10 : valueY);
+        valueZ = ((valueZ > 10) ? 10 : valueZ);
+        return (ObscuredInt)((valueX + valueY + valueZ) % 10);
     }
     public int Score {
         get
