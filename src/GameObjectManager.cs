@@ -52,7 +52,7 @@ public class GameObjectManager : MonoBehaviour
 	private int _soBaiConLai = 52;
 	private ObscuredLong _totalBet = 0L;
 	private Vector2 size;
-	private Sprite s;
+	private Sprite cardSprite;
 	private RealPlay _context;
 	private MatchState _matchState;
 	private bool _isKetThuc;
@@ -75,7 +75,7 @@ public class GameObjectManager : MonoBehaviour
 		// Taken from the first loaded card; an empty "Cards" folder leaves _boBaiObj empty and
 		// throws here.
 		size = _boBaiObj[0].GetComponent<RectTransform>().sizeDelta;
-		s = _boBaiObj[0].GetComponent<Image>().sprite;
+		cardSprite = _boBaiObj[0].GetComponent<Image>().sprite;
 		BatDauVanBai();
 		SetupObjBegin();
 		Singleton<Manager.Audio>.Instance.PlaySoundJoin();
@@ -558,7 +558,7 @@ public class GameObjectManager : MonoBehaviour
 			_boBaiObj[laBai].transform.SetAsLastSibling();
 			var position = _boBaiMiddle.transform.position - _boBaiObj[laBai].transform.position;
 			var translate = new Vector3(position.x / 5f, position.y / 2.1f, 0);
-			var translate2 = new Vector3(size.x * ((i - 1) * 0.7f) / s.pixelsPerUnit + offsetX, offsetY, 0f);
+			var translate2 = new Vector3(size.x * ((i - 1) * 0.7f) / cardSprite.pixelsPerUnit + offsetX, offsetY, 0f);
 			iTween.MoveTo(_boBaiObj[laBai], _backCards[indexP].transform.position + translate + translate2,
 				Const.ThoiGianPhatBai);
 			_dsBaiDaDanh[indexP].Add(_boBaiObj[laBai]);
@@ -821,8 +821,8 @@ public class GameObjectManager : MonoBehaviour
 	private IEnumerator ShowVideoKetThuc(List<ObscuredLong> soTienThayDoi)
 	{
 		yield return new WaitForSeconds(Const.ThoiGianChoAI / 2f);
-		var rsl = bxh[0];
-		if (rsl == 1 && (long) soTienThayDoi[0] > 0)
+		var rank = bxh[0];
+		if (rank == 1 && (long) soTienThayDoi[0] > 0)
 		{
 			if (VideoPromoteManager.ShowEndGamePromoteWin())
 			{
