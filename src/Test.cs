@@ -74,11 +74,11 @@ public class Test : MonoBehaviour
                 rndId[i] = UnityEngine.Random.Range(AvatarSetting.GetSprites.Length - 9, AvatarSetting.GetSprites.Length);
             }
 
-            var temp = new ThongTinNguoiChoi(SoTienKhoiTao, AvatarSetting.GetName(rndId[i]), rndId[i]);
+            var player = new ThongTinNguoiChoi(SoTienKhoiTao, AvatarSetting.GetName(rndId[i]), rndId[i]);
             // Overwrites existing entries when the list is already full, so calling this again
             // does not grow the list.
-            if (_playerInfos.Count == _thongSoVanBai.SoNguoiChoi) _playerInfos[i] = temp;
-            else _playerInfos.Add(temp);
+            if (_playerInfos.Count == _thongSoVanBai.SoNguoiChoi) _playerInfos[i] = player;
+            else _playerInfos.Add(player);
         }
     }
 
