@@ -452,31 +452,31 @@ public class GameObjectManager : MonoBehaviour
 	/// </summary>
 	public void HienBanTay(int indexPlayer, int laBai, System.Action anBai = null)
 	{
-		GameObject laBai2;
-		Vector3 one = Vector3.one;
+		GameObject target;
+		Vector3 scale = Vector3.one;
 		float y = -size.y / 2f;
 		if (laBai == -1)
 		{
-			laBai2 = _boBaiMiddle;
-			one = Vector3.one;
+			target = _boBaiMiddle;
+			scale = Vector3.one;
 			y = -size.y / 2f;
 		}
 		else
 		{
-			laBai2 = _boBaiObj[laBai];
-			one = Vector3.one / 2f;
+			target = _boBaiObj[laBai];
+			scale = Vector3.one / 2f;
 			y = -size.y / 4f;
 			if (_laBaiAn != null) _laBaiAn.GetComponent<Button>().onClick.RemoveListener(_anBai);
-			_laBaiAn = laBai2;
+			_laBaiAn = target;
 			_anBai = delegate { anBai(); };
 			_laBaiAn.GetComponent<Button>().onClick.AddListener(_anBai);
 		}
 
-		var original = Resources.Load<GameObject>("Prefab/HandAnimate");
-		var gameObject = Instantiate(original, laBai2.transform);
-		gameObject.transform.localPosition = new Vector3(0f, y, 0f);
-		gameObject.transform.localScale = one;
-		_danhSachBanTay.Add(gameObject);
+		var handPrefab = Resources.Load<GameObject>("Prefab/HandAnimate");
+		var hand = Instantiate(handPrefab, target.transform);
+		hand.transform.localPosition = new Vector3(0f, y, 0f);
+		hand.transform.localScale = scale;
+		_danhSachBanTay.Add(hand);
 	}
 
 	public void XoaHetBanTay()
