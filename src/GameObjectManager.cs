@@ -630,7 +630,7 @@ public class GameObjectManager : MonoBehaviour
 	public void ThayDoiXu(List<ObscuredLong> soTienThayDoi)
 	{
 		var num = Const.RadianCoinAroundMiddle;
-		ObscuredLong obscuredLong = 0L;
+		ObscuredLong addedToPot = 0L;
 		for (var i = 0; i < soTienThayDoi.Count; i++)
 		{
 			var soTien = soTienThayDoi[i];
@@ -639,54 +639,54 @@ public class GameObjectManager : MonoBehaviour
 				continue;
 			}
 
-			GameObject gameObject;
-			var empty = string.Empty;
+			GameObject textMoney;
+			var sign = string.Empty;
 			if (soTien > 0L)
 			{
-				gameObject = Instantiate(preTextInc, _avatars[i].transform, false);
-				empty = "+";
+				textMoney = Instantiate(preTextInc, _avatars[i].transform, false);
+				sign = "+";
 				FlyingAllCoinsToPlayer(i);
 			}
 			else if (soTien < 0L)
 			{
-				obscuredLong += -soTien;
-				gameObject = Instantiate(preTextDec, _avatars[i].transform, false);
-				var num2 = (float) -soTien / _context.GetThongSoVanBai.SoTienCuoc;
-				FlyingListCoinsToMiddle(i, (int) Mathf.Ceil(num2));
+				addedToPot += -soTien;
+				textMoney = Instantiate(preTextDec, _avatars[i].transform, false);
+				var coins = (float) -soTien / _context.GetThongSoVanBai.SoTienCuoc;
+				FlyingListCoinsToMiddle(i, (int) Mathf.Ceil(coins));
 			}
 			else
 			{
 				continue;
 			}
 
-			gameObject.GetComponent<Text>().text = empty + soTien.ToString("N0");
-			ConfigTextMoney(gameObject);
+			textMoney.GetComponent<Text>().text = sign + soTien.ToString("N0");
+			ConfigTextMoney(textMoney);
 			if (i == 0 && soTien > 0 && showedVideoPromote && VideoPromoteManager.IsRewarded)
 			{
 				// After a rewarded promo video, seat 0's gain is shown as half followed by "x2".
-				gameObject.GetComponent<Text>().text = empty + (soTien / 2L).ToString("N0") + "x2";
+				textMoney.GetComponent<Text>().text = sign + (soTien / 2L).ToString("N0") + "x2";
 			}
 
-			var position = _boBaiMiddle.transform.position - gameObject.transform.position;
+			var position = _boBaiMiddle.transform.position - textMoney.transform.position;
 			var translate = new Vector3(position.x / 5f, position.y / 2f, 0f);
-			iTween.MoveTo(gameObject, _backCards[i].transform.position + translate, Const.ThoiGianPhatBai);
+			iTween.MoveTo(textMoney, _backCards[i].transform.position + translate, Const.ThoiGianPhatBai);
 			// At round end the texts stay until they are cleared elsewhere.
 			if (!_isKetThuc)
-				Destroy(gameObject, Const.ThoiGianChangeXu);
-			_listTextMoney.Add(gameObject);
+				Destroy(textMoney, Const.ThoiGianChangeXu);
+			_listTextMoney.Add(textMoney);
 			Debug.Log("So xu: " + i + ": " + soTienThayDoi[i]);
 		}
 
-		if (obscuredLong > 0)
+		if (addedToPot > 0)
 		{
-			var gameObject2 = Instantiate(preTextInc, _boBaiMiddle.transform, false);
+			var potText = Instantiate(preTextInc, _boBaiMiddle.transform, false);
 			var text = "+";
-			gameObject2.GetComponent<Text>().text = text + obscuredLong.ToString("N0");
-			ConfigTextMoney(gameObject2);
+			potText.GetComponent<Text>().text = text + addedToPot.ToString("N0");
+			ConfigTextMoney(potText);
 			if (!_isKetThuc)
-				Destroy(gameObject2, Const.ThoiGianChangeXu);
-			_listTextMoney.Add(gameObject2);
-			_totalBet += obscuredLong;
+				Destroy(potText, Const.ThoiGianChangeXu);
+			_listTextMoney.Add(potText);
+			_totalBet += addedToPot;
 			_totalBetText.text = _totalBet.ToString("N0");
 		}
 
