@@ -859,14 +859,14 @@ public class GameObjectManager : MonoBehaviour
 	{
 		var num = Random.Range(-1f, 1f);
 		var num2 = Random.Range(-1f, 1f);
-		var gameObject = Instantiate(preFlyingCoin, _mainCanvas.transform);
-		gameObject.transform.position = _xuTexts[player].transform.position;
-		gameObject.transform.SetAsLastSibling();
-		var position = _boBaiMiddle.transform.position - gameObject.transform.position;
+		var coin = Instantiate(preFlyingCoin, _mainCanvas.transform);
+		coin.transform.position = _xuTexts[player].transform.position;
+		coin.transform.SetAsLastSibling();
+		var position = _boBaiMiddle.transform.position - coin.transform.position;
 		var end = new Vector3(position.x + num, position.y + num2, 0f);
 		var vector = _xuTexts[player].transform.position + end;
-		gameObject.GetComponent<FlyingCoin>().MoveTo(vector, Const.ThoiGianPhatBai * 3f, false);
-		flyingCoinScripts.Add(gameObject.GetComponent<FlyingCoin>());
+		coin.GetComponent<FlyingCoin>().MoveTo(vector, Const.ThoiGianPhatBai * 3f, false);
+		flyingCoinScripts.Add(coin.GetComponent<FlyingCoin>());
 	}
 
 	private void FlyingListCoinsToMiddle(int player, int count)
@@ -875,16 +875,16 @@ public class GameObjectManager : MonoBehaviour
 		var num2 = Random.Range(-0.5f, 0.5f);
 		for (var i = 0; i < count; i++)
 		{
-			var gameObject = Instantiate(preFlyingCoin, _mainCanvas.transform);
-			gameObject.transform.position = _xuTexts[player].transform.position;
-			gameObject.transform.SetSiblingIndex(flyingCoinScripts.Count + 2);
-			var position = _boBaiMiddle.transform.position - gameObject.transform.position;
+			var coin = Instantiate(preFlyingCoin, _mainCanvas.transform);
+			coin.transform.position = _xuTexts[player].transform.position;
+			coin.transform.SetSiblingIndex(flyingCoinScripts.Count + 2);
+			var position = _boBaiMiddle.transform.position - coin.transform.position;
 			// Spreads coins in a grid: every 10 coins step 0.6 in x, and each coin within a ten
 			// steps 0.1 in y, plus one random offset shared by the batch.
 			var translate = new Vector3(position.x / 1.5f + num + i / 10 * 0.6f, position.y / 1.5f + num2 + i % 10 * 0.1f, 0f);
 			var vector = _xuTexts[player].transform.position + translate;
-			gameObject.GetComponent<FlyingCoin>().MoveTo(vector, Const.ThoiGianPhatBai * 3f, false);
-			flyingCoinScripts.Add(gameObject.GetComponent<FlyingCoin>());
+			coin.GetComponent<FlyingCoin>().MoveTo(vector, Const.ThoiGianPhatBai * 3f, false);
+			flyingCoinScripts.Add(coin.GetComponent<FlyingCoin>());
 		}
 	}
 
