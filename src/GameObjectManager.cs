@@ -1028,9 +1028,9 @@ public class GameObjectManager : MonoBehaviour
 		{
 			if (_listTextParticle[i] != null && _listTextParticle[i].GetComponent<Text>() != null)
 			{
-				var gameObject = _listTextParticle[i];
-				_listTextParticle.Remove(gameObject);
-				Destroy(gameObject);
+				var textObject = _listTextParticle[i];
+				_listTextParticle.Remove(textObject);
+				Destroy(textObject);
 				i--;
 			}
 		}
