@@ -726,31 +726,31 @@ public class GameObjectManager : MonoBehaviour
 
 		for (var index = 0; index < dsXepHang.Count; index++)
 		{
-			GameObject item = null;
-			GameObject item2 = null;
+			GameObject flare = null;
+			GameObject rankText = null;
 			Debug.Log("Xep hang nguoi choi: " + index + ":" + dsXepHang[index]);
 
-			item = Instantiate(preFlareWin, _avatars[index].transform, false);
-			item2 = Instantiate(preTextInc, _avatars[index].transform, false);
-			item2.GetComponent<Text>().text = dsXepHang[index].ToString();
+			flare = Instantiate(preFlareWin, _avatars[index].transform, false);
+			rankText = Instantiate(preTextInc, _avatars[index].transform, false);
+			rankText.GetComponent<Text>().text = dsXepHang[index].ToString();
 
 			_backCards[index].SetActive(false);
-			if (item2 != null)
+			if (rankText != null)
 			{
-				item2.GetComponent<Text>().resizeTextForBestFit = true;
-				item2.GetComponent<Text>().horizontalOverflow = HorizontalWrapMode.Wrap;
-				item2.GetComponent<Canvas>().overrideSorting = true;
-				item2.GetComponent<Canvas>().sortingLayerName = "UI";
-				item2.GetComponent<Canvas>().sortingOrder = 1;
-				_listTextParticle.Add(item2);
+				rankText.GetComponent<Text>().resizeTextForBestFit = true;
+				rankText.GetComponent<Text>().horizontalOverflow = HorizontalWrapMode.Wrap;
+				rankText.GetComponent<Canvas>().overrideSorting = true;
+				rankText.GetComponent<Canvas>().sortingLayerName = "UI";
+				rankText.GetComponent<Canvas>().sortingOrder = 1;
+				_listTextParticle.Add(rankText);
 			}
 
-			if (item != null)
+			if (flare != null)
 			{
-				item.GetComponent<Canvas>().overrideSorting = true;
-				item.GetComponent<Canvas>().sortingLayerName = "UI";
-				item.GetComponent<Canvas>().sortingOrder = 0;
-				_listTextParticle.Add(item);
+				flare.GetComponent<Canvas>().overrideSorting = true;
+				flare.GetComponent<Canvas>().sortingLayerName = "UI";
+				flare.GetComponent<Canvas>().sortingOrder = 0;
+				_listTextParticle.Add(flare);
 			}
 		}
 	}
@@ -768,46 +768,46 @@ public class GameObjectManager : MonoBehaviour
 		{
 			BoiDenBaiDaDanh(index);
 			Debug.Log("Xep hang nguoi choi: " + index + ":" + dsXepHang[index]);
-			GameObject gameObject;
-			GameObject gameObject2;
+			GameObject flare;
+			GameObject resultText;
 			switch (dsXepHang[index])
 			{
 			case 1:
 			{
-				gameObject = Instantiate(preFlareWin, _avatars[index].transform, false);
-				gameObject2 = Instantiate(preTextInc, _avatars[index].transform, false);
-				gameObject2.GetComponent<Text>().text = LeanLocalization.GetTranslationText("WIN").ToUpper();
+				flare = Instantiate(preFlareWin, _avatars[index].transform, false);
+				resultText = Instantiate(preTextInc, _avatars[index].transform, false);
+				resultText.GetComponent<Text>().text = LeanLocalization.GetTranslationText("WIN").ToUpper();
 				break;
 			}
 			default:
 			{
-				gameObject = Instantiate(preFlareLose, _avatars[index].transform, false);
-				gameObject2 = Instantiate(preTextDec, _avatars[index].transform, false);
+				flare = Instantiate(preFlareLose, _avatars[index].transform, false);
+				resultText = Instantiate(preTextDec, _avatars[index].transform, false);
 				if (soTienThayDoi[index] > 0)
 				{
-					gameObject2.GetComponent<Text>().text =
+					resultText.GetComponent<Text>().text =
 						LeanLocalization.GetTranslationText("RETURN_CHIP").ToUpper();
 				}
 				else
 				{
-					gameObject2.GetComponent<Text>().text = LeanLocalization.GetTranslationText("LOSE").ToUpper();
+					resultText.GetComponent<Text>().text = LeanLocalization.GetTranslationText("LOSE").ToUpper();
 				}
 
 				break;
 			}
 			}
 
-			gameObject2.GetComponent<Text>().resizeTextForBestFit = false;
-			gameObject2.GetComponent<Text>().horizontalOverflow = HorizontalWrapMode.Overflow;
-			gameObject2.GetComponent<Canvas>().overrideSorting = true;
-			gameObject2.GetComponent<Canvas>().sortingLayerName = "UI";
-			gameObject2.GetComponent<Canvas>().sortingOrder = 1;
-			gameObject2.GetComponent<Text>().fontSize = 80;
-			gameObject.GetComponent<Canvas>().overrideSorting = true;
-			gameObject.GetComponent<Canvas>().sortingLayerName = "UI";
-			gameObject.GetComponent<Canvas>().sortingOrder = 0;
-			_listTextParticle.Add(gameObject);
-			_listTextParticle.Add(gameObject2);
+			resultText.GetComponent<Text>().resizeTextForBestFit = false;
+			resultText.GetComponent<Text>().horizontalOverflow = HorizontalWrapMode.Overflow;
+			resultText.GetComponent<Canvas>().overrideSorting = true;
+			resultText.GetComponent<Canvas>().sortingLayerName = "UI";
+			resultText.GetComponent<Canvas>().sortingOrder = 1;
+			resultText.GetComponent<Text>().fontSize = 80;
+			flare.GetComponent<Canvas>().overrideSorting = true;
+			flare.GetComponent<Canvas>().sortingLayerName = "UI";
+			flare.GetComponent<Canvas>().sortingOrder = 0;
+			_listTextParticle.Add(flare);
+			_listTextParticle.Add(resultText);
 		}
 
 		StartCoroutine(ShowVideoKetThuc(soTienThayDoi));
@@ -857,22 +857,22 @@ public class GameObjectManager : MonoBehaviour
 
 	private void FlyingCoinsToMiddle(int player)
 	{
-		var num = Random.Range(-1f, 1f);
-		var num2 = Random.Range(-1f, 1f);
+		var offsetX = Random.Range(-1f, 1f);
+		var offsetY = Random.Range(-1f, 1f);
 		var coin = Instantiate(preFlyingCoin, _mainCanvas.transform);
 		coin.transform.position = _xuTexts[player].transform.position;
 		coin.transform.SetAsLastSibling();
 		var position = _boBaiMiddle.transform.position - coin.transform.position;
-		var end = new Vector3(position.x + num, position.y + num2, 0f);
-		var vector = _xuTexts[player].transform.position + end;
-		coin.GetComponent<FlyingCoin>().MoveTo(vector, Const.ThoiGianPhatBai * 3f, false);
+		var end = new Vector3(position.x + offsetX, position.y + offsetY, 0f);
+		var target = _xuTexts[player].transform.position + end;
+		coin.GetComponent<FlyingCoin>().MoveTo(target, Const.ThoiGianPhatBai * 3f, false);
 		flyingCoinScripts.Add(coin.GetComponent<FlyingCoin>());
 	}
 
 	private void FlyingListCoinsToMiddle(int player, int count)
 	{
-		var num = Random.Range(-0.5f, 0.5f);
-		var num2 = Random.Range(-0.5f, 0.5f);
+		var offsetX = Random.Range(-0.5f, 0.5f);
+		var offsetY = Random.Range(-0.5f, 0.5f);
 		for (var i = 0; i < count; i++)
 		{
 			var coin = Instantiate(preFlyingCoin, _mainCanvas.transform);
@@ -881,9 +881,9 @@ public class GameObjectManager : MonoBehaviour
 			var position = _boBaiMiddle.transform.position - coin.transform.position;
 			// Spreads coins in a grid: every 10 coins step 0.6 in x, and each coin within a ten
 			// steps 0.1 in y, plus one random offset shared by the batch.
-			var translate = new Vector3(position.x / 1.5f + num + i / 10 * 0.6f, position.y / 1.5f + num2 + i % 10 * 0.1f, 0f);
-			var vector = _xuTexts[player].transform.position + translate;
-			coin.GetComponent<FlyingCoin>().MoveTo(vector, Const.ThoiGianPhatBai * 3f, false);
+			var translate = new Vector3(position.x / 1.5f + offsetX + i / 10 * 0.6f, position.y / 1.5f + offsetY + i % 10 * 0.1f, 0f);
+			var target = _xuTexts[player].transform.position + translate;
+			coin.GetComponent<FlyingCoin>().MoveTo(target, Const.ThoiGianPhatBai * 3f, false);
 			flyingCoinScripts.Add(coin.GetComponent<FlyingCoin>());
 		}
 	}
