@@ -629,7 +629,6 @@ public class GameObjectManager : MonoBehaviour
 	/// </summary>
 	public void ThayDoiXu(List<ObscuredLong> soTienThayDoi)
 	{
-		var num = Const.RadianCoinAroundMiddle;
 		ObscuredLong addedToPot = 0L;
 		for (var i = 0; i < soTienThayDoi.Count; i++)
 		{
