@@ -135,7 +135,7 @@ public class Util : ScriptableObject
         } while (!unique);
 
         if(rnd >= names.Length){
-            rnd = UnityEngine.Random.Range(names.Length - 9, names.Length);
+            rnd = RandomKhac(names.Length - 9, names.Length, _playerInfos.ConvertAll(p => p.IdAvt));
         }
         
         var playerInfo = new ThongTinNguoiChoi(LevelManager.RandomMoneyAtLevel(level), names[rnd], rnd);
